@@ -1,0 +1,8 @@
+using System.Text.Json.Serialization;
+
+namespace Dravotra.CreSus.Core.Models.Models.Api
+{
+    public class LocalData: ILocalData
+    {
+    }
+}

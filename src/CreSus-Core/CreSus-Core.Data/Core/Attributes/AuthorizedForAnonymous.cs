@@ -1,0 +1,9 @@
+namespace Dravotra.CreSus.Core.Models.Attributes;
+
+public class AuthorizedForAnonymousAttribute : Attribute
+{
+
+    public AuthorizedForAnonymousAttribute()
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using Dravotra.CreSus.Core.Models.Models.Entities;
+
+namespace Dravotra.CreSus.Core.Models.Models.Api.FilterListData;
+
+public class PenaliteRetardFilterListData : FilterListData<string>
+{
+    public PenaliteRetardFilterListData()
+    {
+    }
+
+    public PenaliteRetardFilterListData(PenaliteDeRetard perPenaliteDeRetard)
+    {
+        Value = perPenaliteDeRetard.Id;
+        DisplayName = perPenaliteDeRetard.Nom;
+    }
+}

@@ -1,0 +1,18 @@
+using Dravotra.CreSus.Core.Models.Models.Entities;
+using com.specidev.lib.BlazorComponents.Models.Components.Filter;
+ 
+
+namespace Dravotra.CreSus.Core.Models.Models.Api.FilterListData;
+
+public class TypePaiementFilterListData : FilterListData<string>
+{
+	public TypePaiementFilterListData()
+	{
+	}
+
+	public TypePaiementFilterListData(TypeDePaiement typeDePaiement)
+	{
+		Value = typeDePaiement.Id;
+		DisplayName = typeDePaiement.Nom;
+	}
+}

@@ -1,0 +1,18 @@
+using Dravotra.CreSus.Core.Models.Models.Entities;
+using com.specidev.lib.BlazorComponents.Models.Components.Filter;
+ 
+
+namespace Dravotra.CreSus.Core.Models.Models.Api.FilterListData;
+
+public class UserFilterListData : FilterListData<string>
+{
+	public UserFilterListData()
+	{
+	}
+
+	public UserFilterListData(Utilisateur user)
+	{
+		this.Value = user.Id;
+		this.DisplayName = user.DisplayName;
+	}
+}

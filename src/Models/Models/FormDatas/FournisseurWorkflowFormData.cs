@@ -1,0 +1,6 @@
+namespace Dravotra.CreSus.Core.Models.Models.FormDatas
+{
+    public class FournisseurWorkflowFormData : AWorkflowFormData
+    {
+    }
+}
