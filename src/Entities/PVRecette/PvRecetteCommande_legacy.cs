@@ -1,6 +1,4 @@
 using Dravotra.CreSus.Core.Models.Helpers;
-using Com.Specidev.Lib.Enums;
-using Nabu.Data.Models.Attributes;
 
 namespace Dravotra.CreSus.Core.Models.Models.Entities.PVRecette
 {

@@ -1,4 +1,3 @@
-using Dravotra.Communs.Models.Attributes;
 using BlazorParameter.Commons.Attributes;
 using BlazorParameter.Commons.Enums;
 using System.ComponentModel.DataAnnotations;

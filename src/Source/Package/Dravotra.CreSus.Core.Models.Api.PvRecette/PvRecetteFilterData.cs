@@ -46,16 +46,16 @@ public class PvRecetteFilterData : ADataGridFilterData, IActiviteFilterData, IFi
 
 		return OrderField switch
 		{
-			nameof(PvRecetteCommandeLink.FormatedNumero) => p => p.PvRecette.Numero,
-			nameof(PvRecetteCommandeLink.Commande) => p => p.Commande.Numero,
-			nameof(PvRecetteCommandeLink.DatePv) => p => p.Creation,
-			nameof(PvRecetteCommandeLink.Emetteur) => p => p.PvRecette.Createur.Nom,
-			nameof(PvRecetteCommandeLink.Reception) => p => p.PvRecette.Type,
-			nameof(PvRecetteCommandeLink.Montant) => p => p.Montant,
-			nameof(PvRecetteCommandeLink.RaisonSociale) => p => p.PvRecette.Etablissement.Nom,
-			nameof(PvRecetteCommandeLink.Siret) => p => p.PvRecette.Etablissement.Siren + p.PvRecette.Etablissement.Nic,
-			nameof(PvRecetteCommandeLink.NumOperis) => p => p.PvRecette.Etablissement.NumOperis,
-			nameof(PvRecetteCommandeLink.NumEproc) => p => p.PvRecette.Etablissement.NumEproc,
+			nameof(PvRecetteViewModel.FormatedNumero) => p => p.PvRecette.Numero,
+			nameof(PvRecetteViewModel.Commande) => p => p.Commande.Numero,
+			nameof(PvRecetteViewModel.DatePv) => p => p.Creation,
+			nameof(PvRecetteViewModel.Emetteur) => p => p.PvRecette.Createur.Nom,
+			nameof(PvRecetteViewModel.Reception) => p => p.PvRecette.Type,
+			nameof(PvRecetteViewModel.Montant) => p => p.Montant,
+			nameof(PvRecetteViewModel.RaisonSociale) => p => p.PvRecette.Etablissement.Nom,
+			nameof(PvRecetteViewModel.Siret) => p => p.PvRecette.Etablissement.Siren + p.PvRecette.Etablissement.Nic,
+			nameof(PvRecetteViewModel.NumOperis) => p => p.PvRecette.Etablissement.NumOperis,
+			nameof(PvRecetteViewModel.NumEproc) => p => p.PvRecette.Etablissement.NumEproc,
 			_ => p => p.PvRecette.Numero
 		};
 	}

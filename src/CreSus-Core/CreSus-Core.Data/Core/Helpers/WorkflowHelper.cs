@@ -25,7 +25,7 @@ public static class WorkflowHelper
     public static Dictionary<EWorkflowValidation, List<AbstractCreSusRole>> ValidationsRoles { get; } = new Dictionary<EWorkflowValidation, List<AbstractCreSusRole>>();
 
     // soit le rôle le plus large donnant droit à la validation soit le premier s'il y en a plusieurs
-    static public AbstractCreSusRole GetMinRoleRequis(EWorkflowValidation validation) => ValidationsRoles[validation].Min(RoleComparer.Instance)!;
+    static public AbstractCreSusRole GetMinRoleRequis(this EWorkflowValidation validation) => ValidationsRoles[validation].Min(RoleComparer.Instance)!;
     static public IEnumerable<AbstractCreSusRole> GetRolesRequis(EWorkflowValidation validation) => ValidationsRoles[validation].Order(RoleComparer.Instance);
 
     static private IEnumerable<ValidationEtapeRight> GetValidationEtapeRight(IEnumerable<string> userRoleIdentities)

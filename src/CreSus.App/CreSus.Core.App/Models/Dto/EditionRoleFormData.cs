@@ -32,14 +32,14 @@ namespace Dravotra.CreSus.Core.Models.Models.Dto
                 {
                     IdUser = u.Id,
                     Identifiant = u.Identifiant,
-                    Role = u.Roles.Where(r => r.ResourceValueIdentity == MapperContext && r.Tool == ToolEnum.CreSus.RoleUtilisateurs).Select(x => x.IdentityName).First(),
-                    RolePrincipale = u.Roles.Where(r => r.Tool == ToolEnum.CreSus.RoleUtilisateurs && r.ResourceValueIdentity == u.Agence).Select(x => x.IdentityName).First(),
+                    Role = u.Roles.Where(r => r.ResourceValueIdentity == MapperContext && r.Tool == EDravotraTool.CreSus).Select(x => x.IdentityName).First(),
+                    RolePrincipale = u.Roles.Where(r => r.Tool == EDravotraTool.CreSus && r.ResourceValueIdentity == u.Agence).Select(x => x.IdentityName).First(),
                     Nom = u.Nom,
                     Prenom = u.Prenom,
                     Seuil = u.UserAgenceLinks.Where(r => r.IdAgence == MapperContext).Select(r => r.Seuil).First(),
                     IdAgencePrincipal = u.Agence,
                     IdAgence = MapperContext,
-                    EnabledAgenceId = u.Roles.Where(r => r.Tool == ToolEnum.CreSus.RoleUtilisateurs && r.IdentityName == new RAcheteurLocalCreSus().IdentityName).Select(r => r.ResourceValueIdentity).ToList()
+                    EnabledAgenceId = u.Roles.Where(r => r.Tool == EDravotraTool.CreSus && r.IdentityName == new RAcheteurLocalCreSus().IdentityName).Select(r => r.ResourceValueIdentity).ToList()
                 };
             }
         }

@@ -6,7 +6,6 @@ using BlazorParameter.Commons.Interfaces;
 using System.Text.Json.Serialization;
 using System.Runtime.Serialization;
 using System.ComponentModel.DataAnnotations.Schema;
-using Hydra.LinQ.Utils;
 using Dravotra.CreSus.Core.Models.Models.Enums;
 
 namespace Dravotra.CreSus.Core.Models.Models.Entities;

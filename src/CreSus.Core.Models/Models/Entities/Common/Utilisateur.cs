@@ -44,6 +44,9 @@ namespace Dravotra.CreSus.Core.Models.Models.Entities
         /// Représente le seuil de l'utilisateur
         /// </summary>
         public double? Seuil { get; set; }
+        public string? ServiceId { get; set; }
+        // Identifiants des tableaux de bord de l'utilisateur, en JSON
+        public string? TableauDeBordJson { get; set; }
 
         /// <summary>
         /// Représente le nom complet

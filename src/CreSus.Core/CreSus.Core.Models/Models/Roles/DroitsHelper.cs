@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Dravotra.CreSus.Core.Models.Models.Utils;
-using Dravotra.Utilisateurs.Models.Helpers;
 using Dravotra.CreSus.Core.Models.Attributes;
 using Dravotra.CreSus.Core.Models.Models.Enums;
 

@@ -1,6 +1,5 @@
 using Dravotra.CreSus.Core.Models.Extentions;
 using Dravotra.CreSus.Core.Models.Models.Api;
-using Dravotra.CreSus.Core.Models.Models.Api.Globalization;
 using Dravotra.CreSus.Core.Models.Models.Entities;
 using Dravotra.CreSus.Core.Models.Models.Enums;
 using Humbaba.Authorization;

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Dravotra.CommonApp.Models.Models.Api;
 using Dravotra.CreSus.Core.Models.Models.Entities;
 using Hydra.LinQ;
 using Nabu.Data.Querying;
-using Nabu.Data.Querying.Interfaces;
 
 namespace Dravotra.CreSus.Core.Models.Models.Api.Clients
 {

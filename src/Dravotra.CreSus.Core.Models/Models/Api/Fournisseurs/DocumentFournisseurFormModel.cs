@@ -2,7 +2,6 @@ using Dravotra.CreSus.Core.Models.Models.Entities;
 using Dravotra.CreSus.Core.Models.Models.Entities.Documents;
 using Dravotra.CreSus.Core.Models.Models.Enums;
 using Microsoft.EntityFrameworkCore;
-using Nabu.Data.Handling.Updates;
 using Nabu.Data.Querying;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Dravotra.CreSus.Core.Models.Models.Enums;
-using com.specidev.lib.BlazorComponents.Models.Components.Filter;
 using Hydra.Enum.Extents;
  
 

@@ -1,6 +1,5 @@
-using Dravotra.CreSus.Core.Models.Models.Api.ContratSousTraitance.PosteFormModel;
+using static Dravotra.CreSus.Core.Models.Models.Api.ContratSousTraitance.PosteFormModel;
 using Dravotra.CreSus.Core.Models.Models.Entities;
-using com.specidev.lib.BlazorComponents.Models.Components.Filter;
  
 
 namespace Dravotra.CreSus.Core.Models.Models.Api.FilterListData;

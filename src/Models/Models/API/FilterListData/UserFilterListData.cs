@@ -1,5 +1,4 @@
 using Dravotra.CreSus.Core.Models.Models.Entities;
-using com.specidev.lib.BlazorComponents.Models.Components.Filter;
  
 
 namespace Dravotra.CreSus.Core.Models.Models.Api.FilterListData;

@@ -1,5 +1,4 @@
 using Dravotra.CreSus.Core.Models.Models.Entities;
-using Nabu.Data;
 using Nabu.Data.Querying;
 using System;
 using System.Collections.Generic;

@@ -137,7 +137,7 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.PvRecette
             };
         }
 
-        public PvRecetteForm(ContratSousTraitance contratSousTraitance)
+        public PvRecetteForm(Entities.ContratSousTraitance contratSousTraitance)
             : this(contratSousTraitance.Commande?.PvRecetteCommandeLinks)
         {
             InitForm = new(contratSousTraitance, contratSousTraitance.Commande);

@@ -1,11 +1,9 @@
-using Com.Specidev.Lib.Enums;
 using Nabu.Data.Querying;
 using System;
 using System.Linq;
 using Dravotra.CreSus.Core.Models.Models.Entities;
 using System.Linq.Expressions;
 using Dravotra.CreSus.Core.Models.Models.Enums;
-using Nabu.Data;
 
 using EntityEtb = Dravotra.CreSus.Core.Models.Models.Entities.Etablissement;
 
@@ -51,8 +49,8 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.Fournisseurs.Groupes
                     ||
 
                     (
-                        e.NomGroupe.Trim().ToLower().Contains(NomGroupe is null ? "" : NomGroupe.Trim().ToLower()) &&
-                        e.CodeGroupe.Trim().ToLower().Contains(CodeGroupe is null ? "" : CodeGroupe.Trim().ToLower())
+                        e.NomGroupe.Trim().ToLower().Contains(NomGroupe == null ? "" : NomGroupe.Trim().ToLower()) &&
+                        e.CodeGroupe.Trim().ToLower().Contains(CodeGroupe == null ? "" : CodeGroupe.Trim().ToLower())
                     )
                         );
 

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Dravotra.CreSus.Core.Models.Models.Api.Alertes;
 
 namespace Dravotra.CreSus.Core.Models.Models.Entities.Alertes;
 

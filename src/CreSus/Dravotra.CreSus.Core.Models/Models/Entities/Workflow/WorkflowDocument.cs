@@ -1,4 +1,5 @@
 using Dravotra.CreSus.Core.Models.Models.Enums;
+using Dravotra.CreSus.Core.Models.Models.Api.Workflow;
 namespace Dravotra.CreSus.Core.Models.Models.Entities.Workflow;
 
 public class WorkflowDocument : AbstractWorkflow

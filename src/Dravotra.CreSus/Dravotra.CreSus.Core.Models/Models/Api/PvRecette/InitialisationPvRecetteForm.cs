@@ -32,7 +32,7 @@ public class InitialisationPvRecetteForm : IValidable
         Commandes = commandes.Select(c => new CommandePvRecette(c)).ToList();
     }
 
-    public InitialisationPvRecetteForm(ContratSousTraitance contratSousTraitance, Commande commande) : this([commande])
+    public InitialisationPvRecetteForm(Entities.ContratSousTraitance contratSousTraitance, Commande commande) : this([commande])
     {
         IdFournisseur = contratSousTraitance.IdEtablissementSecondaire;
         IdContratSousTraitance = contratSousTraitance.Id;

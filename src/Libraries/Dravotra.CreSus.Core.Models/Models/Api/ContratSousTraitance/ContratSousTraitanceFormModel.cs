@@ -4,7 +4,6 @@ using Dravotra.CreSus.Core.Models.Models.Entities;
 using Dravotra.CreSus.Core.Models.Models.Entities.Workflow;
 using Dravotra.CreSus.Core.Models.Models.Enums;
 using Humbaba.Authorization;
-using Nabu.Models.Interfaces;
 using System.ComponentModel.DataAnnotations;
 
 namespace Dravotra.CreSus.Core.Models.Models.Api.ContratSousTraitance;

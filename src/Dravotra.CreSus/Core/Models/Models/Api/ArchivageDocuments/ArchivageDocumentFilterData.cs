@@ -3,7 +3,6 @@ using Nabu.Data.Querying;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Specidev.Lib.Enums;
 using System.Linq.Expressions;
 using Com.Specidev.Lib.LinQUtils;
 

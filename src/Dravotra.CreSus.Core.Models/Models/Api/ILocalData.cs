@@ -1,0 +1,7 @@
+namespace Dravotra.CreSus.Core.Models.Models.Api
+{
+    // Données gardées localement par le front
+    public interface ILocalData
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dravotra.CreSus.Core.Models.Models
+{
+    // Objet que ValidatorExtensions.TryValidate peut valider (attributs et sous-objets [RequiredSubObject])
+    public interface IValidable
+    {
+    }
+}
