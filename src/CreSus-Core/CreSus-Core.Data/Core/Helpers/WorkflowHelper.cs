@@ -1,7 +1,10 @@
 using Dravotra.CreSus.Core.Models.Models.Entities;
 using Dravotra.CreSus.Core.Models.Models.Enums;
 using Dravotra.CreSus.Core.Models.Rights;
+using Dravotra.Utilisateurs.Models.Roles;
 using Dravotra.Utilisateurs.Models.Roles.CreSus;
+using Humbaba.Authorization;
+using Humbaba.Authorization.Services;
 
 
 namespace Dravotra.CreSus.Core.Models.Helpers;
@@ -23,6 +26,25 @@ public static class WorkflowHelper
 
     public static Dictionary<string, List<EWorkflowValidation>> RolesValidations { get; } = new Dictionary<string, List<EWorkflowValidation>>();
     public static Dictionary<EWorkflowValidation, List<AbstractCreSusRole>> ValidationsRoles { get; } = new Dictionary<EWorkflowValidation, List<AbstractCreSusRole>>();
+
+    // remplit les dictionnaires depuis les droits que RightsFactoryCreSus donne à chaque rôle qu'elle sert
+    static WorkflowHelper()
+    {
+        RightsFactoryCreSus factory = new();
+        foreach (Type rightsFactory in typeof(RightsFactoryCreSus).GetInterfaces().Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IRightsFactory<>)))
+        {
+            var role = (AbstractDravotraRole)Activator.CreateInstance(rightsFactory.GetGenericArguments()[0])!;
+            Right[] rights = ((Task<Right[]>)rightsFactory.GetMethod(nameof(IRightsFactory<RPasAccesCreSus>.GetRights))!.Invoke(factory, [null])!).Result;
+            RolesEtapeRights[role.IdentityName] = rights.OfType<ValidationEtapeRight>().ToList();
+            RolesValidations[role.IdentityName] = GetEtapes(RolesEtapeRights[role.IdentityName]).ToList();
+            foreach (EWorkflowValidation validation in RolesValidations[role.IdentityName])
+            {
+                if (!ValidationsRoles.TryGetValue(validation, out var roles))
+                    ValidationsRoles[validation] = roles = new List<AbstractCreSusRole>();
+                roles.Add((AbstractCreSusRole)role);
+            }
+        }
+    }
 
     // soit le rôle le plus large donnant droit à la validation soit le premier s'il y en a plusieurs
     static public AbstractCreSusRole GetMinRoleRequis(this EWorkflowValidation validation) => ValidationsRoles[validation].Min(RoleComparer.Instance)!;
