@@ -41,7 +41,7 @@ public class AlerteViewModel
         SetFournisseurs(alerte);
         Agence = alerte.AgencesFilter ?? "Toutes les agences";
         Type = alerte.Condition?.GetType().GetDisplayName() ?? "";
-        Details = alerte.GetType().GetDetail();
+        Details = alerte.Condition?.GetType().GetDetail() ?? "";
         SetCondition(alerte);
         List<string> sendersList = new List<string>();
         foreach (EAlerteTypeSender v in new List<EAlerteTypeSender>(Enum.GetValues(typeof(EAlerteTypeSender)).Cast<EAlerteTypeSender>()).Where(v => alerte.TypeSender.HasFlag(v)))

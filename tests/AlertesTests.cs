@@ -1,0 +1,241 @@
+using Dravotra.CreSus.Core.Models.Extentions;
+using Dravotra.CreSus.Core.Models.Models.Api.Alertes;
+using Dravotra.CreSus.Core.Models.Models.Entities;
+using Dravotra.CreSus.Core.Models.Models.Entities.Alertes;
+using Dravotra.CreSus.Core.Models.Models.Entities.PVRecette;
+using Dravotra.CreSus.Core.Models.Models.Enums;
+using Newtonsoft.Json;
+
+namespace Dravotra.CreSus.Core.Models.Tests;
+
+public class AlertesTests
+{
+    private static Alerte Alerte(AbstractCondition condition, string nom = "Alerte") => new()
+    {
+        Nom = nom,
+        Subject = "Objet",
+        Message = "Message",
+        Condition = condition,
+        TypeSender = EAlerteTypeSender.Mail,
+        AllTypeFournisseur = true,
+        RoleJson = "[\"RManagerCreSus\"]",
+    };
+
+    // Formulaire valide tel que le modal l'envoie pour une condition du type donné
+    private static AlerteFormModel Formulaire(Type typeCondition) => new()
+    {
+        Nom = "Alerte",
+        Objet = "Objet",
+        Message = "Message",
+        NoCondition = true,
+        AllModels = true,
+        TypeSenderInt = (int)EAlerteTypeSender.Mail,
+        TypeCondition = typeCondition.FullName!,
+        Roles = ["RManagerCreSus"],
+    };
+
+    private static List<string> Erreurs(AlerteFormModel formulaire)
+    {
+        formulaire.TryValidate(out var resultats);
+        return resultats.Select(r => r.ErrorMessage!).ToList();
+    }
+
+    [Fact]
+    public void AlerteFormModel_reprend_l_alerte_et_TryValidate_signale_l_objet_vide()
+    {
+        var alerte = Alerte(new ConditionChangementStatutFournisseur { AncientStatut = EStatutEtablissement.EnCours, NouveauStatut = EStatutEtablissement.Ouvert });
+        alerte.OtherDestinataireJson = "[\"a@societe.fr\",\"b@societe.fr\"]";
+        alerte.AgencesFilter = "AG1,AG2";
+        var utilisateur = new Utilisateur { Nom = "Durand", Prenom = "Léa", Email = "lea@societe.fr" };
+        alerte.AlerteUserLinks.Add(new AlerteUserLink { Utilisateur = utilisateur, UtilisateurId = utilisateur.Id });
+
+        var formulaire = new AlerteFormModel(alerte) { NoCondition = true };
+        Assert.Empty(Erreurs(formulaire));
+
+        Assert.Equal(typeof(ConditionChangementStatutFournisseur).FullName, formulaire.TypeCondition);
+        Assert.Equal((int)EStatutEtablissement.Ouvert, formulaire.Condition.NouveauStatutEtablissement);
+        Assert.Equal("a@societe.fr;b@societe.fr", formulaire.OtherMail);
+        Assert.Equal(["AG1", "AG2"], formulaire.Agences);
+        Assert.Equal("lea@societe.fr", Assert.Single(formulaire.Destinataires).Email);
+
+        formulaire.Objet = "";
+        Assert.Equal(["L'objet du message n'est pas renseigné"], Erreurs(formulaire));
+    }
+
+    public static TheoryData<AbstractCondition> Conditions => new()
+    {
+        new ConditionChangementStatutFournisseur { AncientStatut = null, NouveauStatut = EStatutEtablissement.Ouvert },
+        new ConditionChangementStatutContratSousTraitance { AncientStatut = EStatutContratSousTraitance.Avalider, NouveauStatut = null },
+        new ConditionValiditeDocumentEtablissement { Echance = 15, Depasse = false },
+        new ConditionEvaluation { Inacceptable = false, Pourcentage = 60 },
+        new ConditionWorkflow { Condition = EConditionWorkflow.DocumentFournisseurRefuse },
+        new ConditionCreationPvRecette(),
+    };
+
+    [Theory]
+    [MemberData(nameof(Conditions))]
+    public void Builder_reconstruit_la_condition_depuis_le_formulaire(AbstractCondition condition)
+    {
+        var formulaire = new AlerteFormModel(Alerte(condition));
+
+        var reconstruite = (AbstractCondition)Activator.CreateInstance(condition.GetType())!;
+        reconstruite.Builder(formulaire.Condition);
+        reconstruite.Id = condition.Id;
+        reconstruite.Creation = condition.Creation;
+
+        Assert.Equal(condition.GetType().FullName, formulaire.TypeCondition);
+        Assert.Equal(JsonConvert.SerializeObject(condition), JsonConvert.SerializeObject(reconstruite));
+    }
+
+    // -1 = « tous les statuts » ; seul le type de condition choisi est contrôlé
+    [Theory]
+    [InlineData(typeof(ConditionChangementStatutFournisseur), 1, 1, false)]
+    [InlineData(typeof(ConditionChangementStatutFournisseur), -1, -1, true)]
+    [InlineData(typeof(ConditionChangementStatutContratSousTraitance), 2, 2, false)]
+    [InlineData(typeof(ConditionChangementStatutContratSousTraitance), -1, -1, true)]
+    [InlineData(typeof(ConditionWorkflow), 1, 1, true)]
+    public void TryValidate_refuse_deux_statuts_identiques_hors_tous_les_statuts(Type typeCondition, int ancien, int nouveau, bool valide)
+    {
+        var formulaire = Formulaire(typeCondition);
+        formulaire.Condition = new ConditionFormData
+        {
+            AncienStatutEtablissement = ancien, NouveauStatutEtablissement = nouveau,
+            AncienStatutContratSousTraitance = ancien, NouveauStatutContratSousTraitance = nouveau,
+        };
+
+        Assert.Equal(valide ? [] : ["Les statuts doivent être différents"], Erreurs(formulaire));
+    }
+
+    [Theory]
+    [InlineData(typeof(ConditionValiditeDocumentEtablissement), false, -1, "Le nombre de jours de la condition doit être supérieur ou égale à zéro")]
+    [InlineData(typeof(ConditionValiditeDocumentEtablissement), true, -1, null)]
+    [InlineData(typeof(ConditionEvaluation), false, 101, "Le pourcentage de la condition doit être entre 0 et 100%")]
+    [InlineData(typeof(ConditionEvaluation), true, 101, null)]
+    public void TryValidate_controle_jours_et_pourcentage_sauf_depasse_ou_inacceptable(Type typeCondition, bool sansSeuil, int valeur, string? erreur)
+    {
+        var formulaire = Formulaire(typeCondition);
+        formulaire.Condition = new ConditionFormData
+        {
+            DepasseValiditeDocumentFournisseure = sansSeuil, JoursEcheanceValiditeDocumentFournisseure = valeur,
+            EvaluationInacceptable = sansSeuil, PourcentageNiveauEvaluation = valeur,
+        };
+
+        Assert.Equal(erreur is null ? [] : [erreur], Erreurs(formulaire));
+    }
+
+    [Theory]
+    [InlineData(typeof(ConditionChangementStatutFournisseur), null, "Les destinataires ne sont pas renseignés")]
+    [InlineData(typeof(ConditionWorkflow), null, null)]
+    [InlineData(typeof(ConditionCreationPvRecette), null, null)]
+    [InlineData(typeof(ConditionChangementStatutFournisseur), "a@societe.fr; b.c@societe.com", null)]
+    [InlineData(typeof(ConditionChangementStatutFournisseur), "a@societe", "Un email n'est pas correct ou les emails ne sont pas séparé par un \";\" dans le champ Autre des destinataires")]
+    public void TryValidate_exige_des_destinataires_sauf_workflow_et_pv(Type typeCondition, string? autresMails, string? erreur)
+    {
+        var formulaire = Formulaire(typeCondition);
+        formulaire.Roles = [];
+        formulaire.OtherMail = autresMails!;
+
+        Assert.Equal(erreur is null ? [] : [erreur], Erreurs(formulaire));
+    }
+
+    [Theory]
+    [InlineData("RLecteurCreSus", false)]
+    [InlineData("RAcheteurLocalCreSus", true)]
+    public void TryValidate_exige_un_role_agence_pour_les_agences_destinataires(string role, bool valide)
+    {
+        var formulaire = Formulaire(typeof(ConditionChangementStatutFournisseur));
+        formulaire.Roles = [role];
+        formulaire.DestinataireAgences = ["AG1"];
+
+        Assert.Equal(valide ? [] : ["Au moins un rôle agence doit être sélectionné pour les agences choisis"], Erreurs(formulaire));
+    }
+
+    [Fact]
+    public void GetSpecification_garde_les_alertes_meres_non_supprimees_de_l_agence_et_les_trie()
+    {
+        var condition = new ConditionCreationPvRecette();
+        List<Alerte> alertes =
+        [
+            Alerte(condition, "Beta"), Alerte(condition, "Alpha"), Alerte(condition, "Gamma"),
+            Alerte(condition, "Supprimée"), Alerte(condition, "Fille"), Alerte(condition, "Autre agence"),
+        ];
+        alertes[0].AgencesFilter = "AG1";
+        alertes[3].Deleted = true;
+        alertes[4].AlerteMereId = alertes[0].Id;
+        alertes[5].AgencesFilter = "AG2";
+
+        var specification = new GestionAlerteFilterData { Agences = ["AG1"], OrderedBy = "Intitule desc" }.GetSpecification();
+
+        var noms = alertes.AsQueryable().Where(specification.Criteria!).OrderByDescending(specification.OrderByExpression!).Select(a => a.Nom).ToList();
+        Assert.True(specification.IsDescending);
+        Assert.Equal(["Gamma", "Beta", "Alpha"], noms);
+        Assert.Contains("AlerteUserLinks.Utilisateur", specification.IncludePaths);
+    }
+
+    [Fact]
+    public void AlerteViewModel_decrit_l_alerte_et_le_detail_de_sa_condition()
+    {
+        var alerte = Alerte(new ConditionValiditeDocumentEtablissement { Echance = 15 });
+        alerte.TypeSender = EAlerteTypeSender.Mail | EAlerteTypeSender.Notification;
+        alerte.Frequence = 7;
+        alerte.ContactFournisseur = true;
+        alerte.OtherDestinataireJson = "[\"a@societe.fr\"]";
+        alerte.AllTypeFournisseur = false;
+        alerte.AlerteFilterLinks.Add(new AlerteFilterLink { TypeFournisseurId = "t", TypeFournisseur = new TypeFournisseur { Nom = "Sous-traitant" } });
+
+        var vue = new AlerteViewModel(alerte);
+
+        Assert.Equal("Validité de document fournisseur", vue.Type);
+        Assert.Equal(typeof(ConditionValiditeDocumentEtablissement).GetDetail(), vue.Details);
+        Assert.NotEqual("", vue.Details);
+        Assert.Equal("Echéance de 15 jours", vue.Condition);
+        Assert.Equal("Manager, Contact fournisseur, a@societe.fr", vue.Destinataires);
+        Assert.Equal("Sous-traitant", vue.Fournisseurs);
+        Assert.Equal("Mail, Notification", vue.Envoi);
+        Assert.Equal("7 jours", vue.Frequence);
+        Assert.Equal("Système", vue.Createur);
+    }
+
+    [Fact]
+    public void AlerteViewModel_d_une_condition_workflow_prend_le_detail_de_l_evenement()
+    {
+        var evenement = EConditionWorkflow.CreationFournisseurAValiderN2;
+        var vue = new AlerteViewModel(Alerte(new ConditionWorkflow { Condition = evenement }));
+
+        Assert.Equal("Création fournisseur à valider niveau 2", vue.Condition);
+        Assert.Equal("Cette alerte est envoyée aux valideurs quand une création de fournisseur attend la validation de niveau 2", vue.Details);
+        Assert.Equal("Manager, Valideurs", vue.Destinataires);
+    }
+
+    [Fact]
+    public void AlerteViewModel_affiche_tous_les_status_pour_un_statut_absent()
+    {
+        var vue = new AlerteViewModel(Alerte(new ConditionChangementStatutContratSousTraitance { AncientStatut = null, NouveauStatut = EStatutContratSousTraitance.Valide }));
+
+        Assert.Equal("De \"Tous les status\" à \"Validé\"", vue.Condition);
+    }
+
+    [Fact]
+    public void GetSharpDatas_remplit_les_hashtags_de_chaque_condition()
+    {
+        var createur = new Utilisateur { Nom = "Doe", Prenom = "John" };
+        var alpha = new Etablissement { Nom = "Société Alpha" };
+        var pv = new PvRecette { Etablissement = alpha, NumBu = "04654", Numero = 1, ExamenTravaux = new DateTime(2024, 3, 27), Createur = createur };
+        pv.PvRecetteCommandeLinks.Add(new PvRecetteCommandeLink { Commande = new Commande { Numero = "CD0475" } });
+
+        Assert.Equal(["Société Alpha"], ContextBotConditionChangementStatutFournisseur.GetSharpDatas([alpha])["#listefournisseurs"]);
+        Assert.Equal(["12 - Société Alpha"], ContextBotConditionChangementStatutContratSousTraitance.GetSharpDatas([new ContratSousTraitance { Numero = 12, Etablissement = alpha }])["#listecontrats"]);
+        Assert.Equal(["Société Alpha, n°PV - 04654 - 1, en date du 27/03/2024, réalisé par Doe John"], ContextBotConditionEvaluation.GetSharpDatas([pv])["#listePVfournisseurs"]);
+        var donneesPv = ContextBotConditionCreationPvRecette.GetSharpDatas(pv);
+        Assert.Equal(["CD0475"], donneesPv["#commandes"]);
+        Assert.Equal(["Doe John"], donneesPv["#createur"]);
+    }
+
+    [Fact]
+    public void GetSharpDatas_sans_elements_donne_des_listes_vides()
+    {
+        Assert.Empty(ContextBotConditionChangementStatutFournisseur.GetSharpDatas(null!)["#listefournisseurs"]);
+        Assert.Empty(ContextBotConditionChangementStatutContratSousTraitance.GetSharpDatas(null!)["#listecontrats"]);
+        Assert.Empty(ContextBotConditionEvaluation.GetSharpDatas(null!)["#listePVfournisseurs"]);
+    }
+}
