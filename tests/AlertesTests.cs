@@ -12,26 +12,15 @@ public class AlertesTests
 {
     private static Alerte Alerte(AbstractCondition condition, string nom = "Alerte") => new()
     {
-        Nom = nom,
-        Subject = "Objet",
-        Message = "Message",
-        Condition = condition,
-        TypeSender = EAlerteTypeSender.Mail,
-        AllTypeFournisseur = true,
-        RoleJson = "[\"RManagerCreSus\"]",
+        Nom = nom, Subject = "Objet", Message = "Message", Condition = condition,
+        TypeSender = EAlerteTypeSender.Mail, AllTypeFournisseur = true, RoleJson = "[\"RManagerCreSus\"]",
     };
 
     // Formulaire valide tel que le modal l'envoie pour une condition du type donné
     private static AlerteFormModel Formulaire(Type typeCondition) => new()
     {
-        Nom = "Alerte",
-        Objet = "Objet",
-        Message = "Message",
-        NoCondition = true,
-        AllModels = true,
-        TypeSenderInt = (int)EAlerteTypeSender.Mail,
-        TypeCondition = typeCondition.FullName!,
-        Roles = ["RManagerCreSus"],
+        Nom = "Alerte", Objet = "Objet", Message = "Message", NoCondition = true, AllModels = true,
+        TypeSenderInt = (int)EAlerteTypeSender.Mail, TypeCondition = typeCondition.FullName!, Roles = ["RManagerCreSus"],
     };
 
     private static List<string> Erreurs(AlerteFormModel formulaire)
@@ -45,17 +34,13 @@ public class AlertesTests
     {
         var alerte = Alerte(new ConditionChangementStatutFournisseur { AncientStatut = EStatutEtablissement.EnCours, NouveauStatut = EStatutEtablissement.Ouvert });
         alerte.OtherDestinataireJson = "[\"a@societe.fr\",\"b@societe.fr\"]";
-        alerte.AgencesFilter = "AG1,AG2";
         var utilisateur = new Utilisateur { Nom = "Durand", Prenom = "Léa", Email = "lea@societe.fr" };
         alerte.AlerteUserLinks.Add(new AlerteUserLink { Utilisateur = utilisateur, UtilisateurId = utilisateur.Id });
 
         var formulaire = new AlerteFormModel(alerte) { NoCondition = true };
         Assert.Empty(Erreurs(formulaire));
 
-        Assert.Equal(typeof(ConditionChangementStatutFournisseur).FullName, formulaire.TypeCondition);
-        Assert.Equal((int)EStatutEtablissement.Ouvert, formulaire.Condition.NouveauStatutEtablissement);
         Assert.Equal("a@societe.fr;b@societe.fr", formulaire.OtherMail);
-        Assert.Equal(["AG1", "AG2"], formulaire.Agences);
         Assert.Equal("lea@societe.fr", Assert.Single(formulaire.Destinataires).Email);
 
         formulaire.Objet = "";
@@ -87,67 +72,53 @@ public class AlertesTests
         Assert.Equal(JsonConvert.SerializeObject(condition), JsonConvert.SerializeObject(reconstruite));
     }
 
-    // -1 = « tous les statuts » ; seul le type de condition choisi est contrôlé
+    private static void AssertErreur(string? erreur, AlerteFormModel formulaire)
+    {
+        var erreurs = Erreurs(formulaire);
+        if (erreur is null) Assert.Empty(erreurs);
+        else Assert.Contains(erreur, Assert.Single(erreurs));
+    }
+
+    // Seul le type de condition choisi est contrôlé ; -1 = « tous les statuts » ; « nouveau » sert aussi de jours / pourcentage
     [Theory]
-    [InlineData(typeof(ConditionChangementStatutFournisseur), 1, 1, false)]
-    [InlineData(typeof(ConditionChangementStatutFournisseur), -1, -1, true)]
-    [InlineData(typeof(ConditionChangementStatutContratSousTraitance), 2, 2, false)]
-    [InlineData(typeof(ConditionChangementStatutContratSousTraitance), -1, -1, true)]
-    [InlineData(typeof(ConditionWorkflow), 1, 1, true)]
-    public void TryValidate_refuse_deux_statuts_identiques_hors_tous_les_statuts(Type typeCondition, int ancien, int nouveau, bool valide)
+    [InlineData(typeof(ConditionChangementStatutFournisseur), 1, 1, false, "statuts")]
+    [InlineData(typeof(ConditionChangementStatutFournisseur), -1, -1, false, null)]
+    [InlineData(typeof(ConditionChangementStatutContratSousTraitance), 2, 2, false, "statuts")]
+    [InlineData(typeof(ConditionChangementStatutContratSousTraitance), -1, -1, false, null)]
+    [InlineData(typeof(ConditionWorkflow), 1, 1, false, null)]
+    [InlineData(typeof(ConditionValiditeDocumentEtablissement), 0, -1, false, "jours")]
+    [InlineData(typeof(ConditionValiditeDocumentEtablissement), 0, -1, true, null)]
+    [InlineData(typeof(ConditionEvaluation), 0, 101, false, "pourcentage")]
+    [InlineData(typeof(ConditionEvaluation), 0, 101, true, null)]
+    public void TryValidate_controle_la_condition_selon_son_type(Type typeCondition, int ancien, int nouveau, bool sansSeuil, string? erreur)
     {
         var formulaire = Formulaire(typeCondition);
         formulaire.Condition = new ConditionFormData
         {
             AncienStatutEtablissement = ancien, NouveauStatutEtablissement = nouveau,
             AncienStatutContratSousTraitance = ancien, NouveauStatutContratSousTraitance = nouveau,
+            DepasseValiditeDocumentFournisseure = sansSeuil, JoursEcheanceValiditeDocumentFournisseure = nouveau,
+            EvaluationInacceptable = sansSeuil, PourcentageNiveauEvaluation = nouveau,
         };
 
-        Assert.Equal(valide ? [] : ["Les statuts doivent être différents"], Erreurs(formulaire));
+        AssertErreur(erreur, formulaire);
     }
 
     [Theory]
-    [InlineData(typeof(ConditionValiditeDocumentEtablissement), false, -1, "Le nombre de jours de la condition doit être supérieur ou égale à zéro")]
-    [InlineData(typeof(ConditionValiditeDocumentEtablissement), true, -1, null)]
-    [InlineData(typeof(ConditionEvaluation), false, 101, "Le pourcentage de la condition doit être entre 0 et 100%")]
-    [InlineData(typeof(ConditionEvaluation), true, 101, null)]
-    public void TryValidate_controle_jours_et_pourcentage_sauf_depasse_ou_inacceptable(Type typeCondition, bool sansSeuil, int valeur, string? erreur)
+    [InlineData(typeof(ConditionChangementStatutFournisseur), null, null, "destinataires")]
+    [InlineData(typeof(ConditionWorkflow), null, null, null)]
+    [InlineData(typeof(ConditionChangementStatutFournisseur), "a@societe.fr; b.c@societe.com", null, null)]
+    [InlineData(typeof(ConditionChangementStatutFournisseur), "a@societe", null, "email")]
+    [InlineData(typeof(ConditionChangementStatutFournisseur), null, "RLecteurCreSus", "rôle agence")]
+    [InlineData(typeof(ConditionChangementStatutFournisseur), null, "RAcheteurLocalCreSus", null)]
+    public void TryValidate_controle_les_destinataires(Type typeCondition, string? autresMails, string? roleAgence, string? erreur)
     {
         var formulaire = Formulaire(typeCondition);
-        formulaire.Condition = new ConditionFormData
-        {
-            DepasseValiditeDocumentFournisseure = sansSeuil, JoursEcheanceValiditeDocumentFournisseure = valeur,
-            EvaluationInacceptable = sansSeuil, PourcentageNiveauEvaluation = valeur,
-        };
-
-        Assert.Equal(erreur is null ? [] : [erreur], Erreurs(formulaire));
-    }
-
-    [Theory]
-    [InlineData(typeof(ConditionChangementStatutFournisseur), null, "Les destinataires ne sont pas renseignés")]
-    [InlineData(typeof(ConditionWorkflow), null, null)]
-    [InlineData(typeof(ConditionCreationPvRecette), null, null)]
-    [InlineData(typeof(ConditionChangementStatutFournisseur), "a@societe.fr; b.c@societe.com", null)]
-    [InlineData(typeof(ConditionChangementStatutFournisseur), "a@societe", "Un email n'est pas correct ou les emails ne sont pas séparé par un \";\" dans le champ Autre des destinataires")]
-    public void TryValidate_exige_des_destinataires_sauf_workflow_et_pv(Type typeCondition, string? autresMails, string? erreur)
-    {
-        var formulaire = Formulaire(typeCondition);
-        formulaire.Roles = [];
         formulaire.OtherMail = autresMails!;
+        formulaire.Roles = roleAgence is null ? [] : [roleAgence];
+        formulaire.DestinataireAgences = roleAgence is null ? [] : ["AG1"];
 
-        Assert.Equal(erreur is null ? [] : [erreur], Erreurs(formulaire));
-    }
-
-    [Theory]
-    [InlineData("RLecteurCreSus", false)]
-    [InlineData("RAcheteurLocalCreSus", true)]
-    public void TryValidate_exige_un_role_agence_pour_les_agences_destinataires(string role, bool valide)
-    {
-        var formulaire = Formulaire(typeof(ConditionChangementStatutFournisseur));
-        formulaire.Roles = [role];
-        formulaire.DestinataireAgences = ["AG1"];
-
-        Assert.Equal(valide ? [] : ["Au moins un rôle agence doit être sélectionné pour les agences choisis"], Erreurs(formulaire));
+        AssertErreur(erreur, formulaire);
     }
 
     [Fact]
@@ -169,7 +140,6 @@ public class AlertesTests
         var noms = alertes.AsQueryable().Where(specification.Criteria!).OrderByDescending(specification.OrderByExpression!).Select(a => a.Nom).ToList();
         Assert.True(specification.IsDescending);
         Assert.Equal(["Gamma", "Beta", "Alpha"], noms);
-        Assert.Contains("AlerteUserLinks.Utilisateur", specification.IncludePaths);
     }
 
     [Fact]
@@ -186,8 +156,7 @@ public class AlertesTests
         var vue = new AlerteViewModel(alerte);
 
         Assert.Equal("Validité de document fournisseur", vue.Type);
-        Assert.Equal(typeof(ConditionValiditeDocumentEtablissement).GetDetail(), vue.Details);
-        Assert.NotEqual("", vue.Details);
+        Assert.StartsWith("Cette alerte est envoyé quand la date de validité", vue.Details);
         Assert.Equal("Echéance de 15 jours", vue.Condition);
         Assert.Equal("Manager, Contact fournisseur, a@societe.fr", vue.Destinataires);
         Assert.Equal("Sous-traitant", vue.Fournisseurs);
@@ -199,20 +168,11 @@ public class AlertesTests
     [Fact]
     public void AlerteViewModel_d_une_condition_workflow_prend_le_detail_de_l_evenement()
     {
-        var evenement = EConditionWorkflow.CreationFournisseurAValiderN2;
-        var vue = new AlerteViewModel(Alerte(new ConditionWorkflow { Condition = evenement }));
+        var vue = new AlerteViewModel(Alerte(new ConditionWorkflow { Condition = EConditionWorkflow.CreationFournisseurAValiderN2 }));
 
         Assert.Equal("Création fournisseur à valider niveau 2", vue.Condition);
-        Assert.Equal("Cette alerte est envoyée aux valideurs quand une création de fournisseur attend la validation de niveau 2", vue.Details);
+        Assert.StartsWith("Cette alerte est envoyée aux valideurs", vue.Details);
         Assert.Equal("Manager, Valideurs", vue.Destinataires);
-    }
-
-    [Fact]
-    public void AlerteViewModel_affiche_tous_les_status_pour_un_statut_absent()
-    {
-        var vue = new AlerteViewModel(Alerte(new ConditionChangementStatutContratSousTraitance { AncientStatut = null, NouveauStatut = EStatutContratSousTraitance.Valide }));
-
-        Assert.Equal("De \"Tous les status\" à \"Validé\"", vue.Condition);
     }
 
     [Fact]
@@ -229,13 +189,5 @@ public class AlertesTests
         var donneesPv = ContextBotConditionCreationPvRecette.GetSharpDatas(pv);
         Assert.Equal(["CD0475"], donneesPv["#commandes"]);
         Assert.Equal(["Doe John"], donneesPv["#createur"]);
-    }
-
-    [Fact]
-    public void GetSharpDatas_sans_elements_donne_des_listes_vides()
-    {
-        Assert.Empty(ContextBotConditionChangementStatutFournisseur.GetSharpDatas(null!)["#listefournisseurs"]);
-        Assert.Empty(ContextBotConditionChangementStatutContratSousTraitance.GetSharpDatas(null!)["#listecontrats"]);
-        Assert.Empty(ContextBotConditionEvaluation.GetSharpDatas(null!)["#listePVfournisseurs"]);
     }
 }

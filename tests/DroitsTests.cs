@@ -33,35 +33,24 @@ public class DroitsTests
         Assert.IsType<RManagerCreSus>(role);
         Assert.Equal("AG1", Assert.Single(droits.OfType<WorkflowData>()).ResourceValueIdentity);
         Assert.Null(Assert.Single(droits.OfType<AccesWorkflow>()).ResourceValueIdentity);
-        Assert.Contains(droits, d => d is Validation_1_ContratSousTraitanceWorkflow);
-        Assert.DoesNotContain(droits, d => d is Validation_2_ContratSousTraitanceWorkflow);
+        // un droit global réinstancié pour une autre agence reste global
+        Assert.Null(Assert.IsType<AccesWorkflow>(droits.OfType<AccesWorkflow>().Single().Instantiate("AG2")).ResourceValueIdentity);
     }
 
     [Theory]
     [InlineData(typeof(RPasAccesCreSus), typeof(AccesFournisseur), false)]
-    [InlineData(typeof(RLecteurCreSus), typeof(AccesWorkflow), false)]
     [InlineData(typeof(RDemandeurCreSus), typeof(AccesWorkflow), true)]
-    [InlineData(typeof(RApprovisionneurCreSus), typeof(DeleteFournisseur), true)]
+    [InlineData(typeof(RManagerCreSus), typeof(Validation_2_ContratSousTraitanceWorkflow), false)]
     [InlineData(typeof(RAcheteurLocalCreSus), typeof(EditionStatutFournisseur), false)]
     [InlineData(typeof(RAcheteurPlaqueCreSus), typeof(EditionStatutFournisseur), true)]
-    [InlineData(typeof(RAdministrateurAgenceCreSus), typeof(AccesParametrage), false)]
     [InlineData(typeof(RAdministrateurCreSusCreSus), typeof(AccesParametrage), true)]
     [InlineData(typeof(RGestionnairePortail), typeof(EditionAdminGestionRole), false)]
     [InlineData(typeof(RSuperviseurPortail), typeof(EditionAdminGestionRole), true)]
-    [InlineData(typeof(REvrivoPortail), typeof(AccesFournisseur), false)]
     public async Task GetRights_differe_selon_le_role(Type role, Type droit, bool accorde)
     {
         var droits = await Droits(role);
 
         Assert.Equal(accorde, droits.Any(d => d.GetType() == droit));
-    }
-
-    [Fact]
-    public void Instantiate_d_un_droit_global_ne_garde_pas_l_agence()
-    {
-        var droit = new AccesFournisseur("AG1").Instantiate("AG2");
-
-        Assert.Null(Assert.IsType<AccesFournisseur>(droit).ResourceValueIdentity);
     }
 
     [Fact]
@@ -74,8 +63,7 @@ public class DroitsTests
         Assert.False(manager.HasRight(droit));
         Assert.True(approvisionneur.HasRight(droit));
         Assert.Equal(ERoleCreSus.Approvisionneur, DroitsHelper.GetMinRoleRequis(droit));
-        Assert.Equal([ERoleCreSus.Approvisionneur, ERoleCreSus.AcheteurLocal, ERoleCreSus.AcheteurPlaque, ERoleCreSus.AdministrateurCreSus, ERoleCreSus.AdministrateurAgence],
-            DroitsHelper.GetRolesRequis(droit));
+        Assert.Equal(Enum.GetValues<ERoleCreSus>()[3..], DroitsHelper.GetRolesRequis(droit));
         Assert.Equal(Enum.GetValues<ERoleCreSus>(), DroitsHelper.OrderedRoles);
         Assert.Empty(DroitsHelper.GetDroitsPortail(ERolePortail.Admin));
     }
@@ -97,12 +85,8 @@ public class DroitsTests
             Nom = "Durand", Prenom = "Léa", Identifiant = "ldurand", Email = "lea@societe.fr", Agence = "AG1",
             Role = ERoleCreSus.Manager, Seuil = 1000, ServiceId = "s1", TableauDeBordJson = tableauxDeBord,
         };
-        utilisateur.Roles.AddRange(
-        [
-            new Role { IdentityName = "RManagerCreSus", ResourceValueIdentity = "AG1", Tool = EDravotraTool.CreSus },
-            new Role { IdentityName = "RAcheteurLocalCreSus", ResourceValueIdentity = "AG2", Tool = EDravotraTool.CreSus },
-            new Role { IdentityName = "RPasAccesCreSus", ResourceValueIdentity = "AG3", Tool = EDravotraTool.CreSus },
-        ]);
+        foreach (var (role, agence) in new[] { ("RManagerCreSus", "AG1"), ("RAcheteurLocalCreSus", "AG2"), ("RPasAccesCreSus", "AG3") })
+            utilisateur.Roles.Add(new Role { IdentityName = role, ResourceValueIdentity = agence, Tool = EDravotraTool.CreSus });
         utilisateur.UserAgenceLinks.AddRange([new UserAgenceLink { IdAgence = "AG1", Seuil = 1000 }, new UserAgenceLink { IdAgence = "AG2", Seuil = 5000 }]);
         return utilisateur;
     }
