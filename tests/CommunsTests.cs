@@ -4,7 +4,6 @@ using Dravotra.CreSus.Core.Models.Extentions;
 using Dravotra.CreSus.Core.Models.Models;
 using Dravotra.CreSus.Core.Models.Models.Api.Fournisseurs;
 using Dravotra.CreSus.Core.Models.Models.Dto;
-using Dravotra.CreSus.Core.Models.Models.Entities;
 using Dravotra.CreSus.Core.Models.Models.Enums;
 using Dravotra.CreSus.Core.Models.Models.FormDatas;
 
