@@ -137,11 +137,11 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.Fournisseurs
             if (!string.IsNullOrWhiteSpace(RaisonSociale))
                 criterias.Add(e => e.Nom!.ToLower().Trim().Contains(RaisonSociale!.ToLower().Trim()));
             if (!string.IsNullOrWhiteSpace(CodeGroupeContains) && string.IsNullOrWhiteSpace(HasCodeGroupe))
-                criterias.Add(e => e.CodeGroupe!.ToLower().Trim().Contains(CodeGroupeContains));
+                criterias.Add(e => e.CodeGroupe!.ToLower().Trim().Contains(CodeGroupeContains.ToLower()));
             if (!string.IsNullOrWhiteSpace(NumOperis))
-                criterias.Add(e => e.NumOperis!.ToLower().Trim().Contains(NumOperis));
+                criterias.Add(e => e.NumOperis!.ToLower().Trim().Contains(NumOperis.ToLower()));
             if (!string.IsNullOrWhiteSpace(NumEproc))
-                criterias.Add(e => e.NumEproc!.ToLower().Trim().Contains(NumEproc));
+                criterias.Add(e => e.NumEproc!.ToLower().Trim().Contains(NumEproc.ToLower()));
             criteria = GetStatutExpression();
             if (criteria != null) criterias.Add(criteria);
 
