@@ -197,7 +197,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		}
 		DateTime dateMin = DateGeneration.Value.Date;
 		DateTime dateMax = DateGeneration.Value.Date.AddDays(1.0);
-		return (Entities.ContratSousTraitance e) => e.Contrat.Creation > dateMin && e.Creation < dateMax;
+		return (Entities.ContratSousTraitance e) => e.Contrat.Creation > dateMin && e.Contrat.Creation < dateMax;
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetDemandeursExpression()
@@ -339,6 +339,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		RaisonSociale = null;
 		NumeroAffaire = null;
 		CodeSiteNomSite = null;
+		NumeroDeCommande = null;
 		ShowDPast20 = false;
 	}
 
