@@ -24,9 +24,9 @@ public class ActiviteSecondaireFilterData : ADataGridFilterData, IFilterData<Act
 
 		var orderByExpression = OrderField switch
 		{
-			"TypeName" => (Expression<Func<ActiviteSecondaire, Object>>)(c => c.Etablissement.SousFamille.Famille.TypeFournisseur.Nom),
-			"FamilleName" => (Expression<Func<ActiviteSecondaire, Object>>)(c => c.Etablissement.SousFamille.Famille.Nom),
-			"SousFamilleName" => (Expression<Func<ActiviteSecondaire, Object>>)(c => c.Etablissement.SousFamille.Nom),
+			"TypeName" => (Expression<Func<ActiviteSecondaire, Object>>)(c => c.SousFamille.Famille.TypeFournisseur.Nom),
+			"FamilleName" => (Expression<Func<ActiviteSecondaire, Object>>)(c => c.SousFamille.Famille.Nom),
+			"SousFamilleName" => (Expression<Func<ActiviteSecondaire, Object>>)(c => c.SousFamille.Nom),
 			_ => (Expression<Func<ActiviteSecondaire, Object>>)(c => c.Id),
 		};
 		return orderByExpression;
