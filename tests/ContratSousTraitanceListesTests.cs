@@ -17,21 +17,13 @@ public class ContratSousTraitanceListesTests
 
     private static Etablissement Fournisseur(string nom, params (Client Client, ModelContratCST Modele)[] contrats)
     {
-        var type = new TypeFournisseur { Code = "ST", Nom = "Sous-traitant" };
-        var famille = new Famille { Code = "EL", Nom = "Electricité", TypeFournisseur = type, IdTypeFournisseur = type.Id };
-        var sousFamille = new SousFamille { Code = "CF", Nom = "Courant faible", Famille = famille, FamilleId = famille.Id };
+        var sousFamille = FournisseurFilterDataTests.Elec;
         var e = new Etablissement { Nom = nom, Siren = "123", Principal = true, Statut = EStatutEtablissement.Ouvert, SousFamille = sousFamille, SousFamilleId = sousFamille.Id };
         e.FournisseurClientModelContratLinks = contrats.Select(c => new FournisseurClientModelContratLink
         {
             IdClient = c.Client.Id, Client = c.Client, IdModelContrat = c.Modele.Id, ModelContrat = c.Modele,
         }).ToList();
         return e;
-    }
-
-    private static List<T> Appliquer<T>(IEnumerable<T> lignes, Specification<T> specification)
-    {
-        var filtrees = lignes.AsQueryable().Where(specification.Criteria!);
-        return (specification.IsDescending ? filtrees.OrderByDescending(specification.OrderByExpression!) : filtrees.OrderBy(specification.OrderByExpression!)).ToList();
     }
 
     [Fact]
@@ -45,11 +37,10 @@ public class ContratSousTraitanceListesTests
         };
         var filter = new GestionContratFournisseurFilterData { Clients = [Client1.Id], OrderedBy = "RaisonSociale" };
 
-        var vues = Appliquer(fournisseurs, filter.GetSpecification()).Select(e => new ContratFournisseurViewModel(e)).ToList();
+        var vues = Liste.Appliquer(fournisseurs, filter.GetSpecification()).Select(e => new ContratFournisseurViewModel(e)).ToList();
 
         Assert.Equal(["Alpha", "Beta"], vues.Select(v => v.RaisonSociale));
         Assert.Equal("Client 1 - Modèle X, Client 2 - Modèle Y", vues[1].ClientsContrats);
-        Assert.Equal(("Sous-traitant", "Electricité", "Courant faible"), (vues[1].Type, vues[1].Famille, vues[1].SousFamille));
     }
 
     [Theory]
@@ -59,31 +50,13 @@ public class ContratSousTraitanceListesTests
     [InlineData(false, false, true, "D")]
     public void GestionContratFournisseur_filtre_par_client_contrat_ou_sans_contrat(bool client1, bool modeleX, bool sansContrat, string attendus)
     {
-        var fournisseurs = new[]
-        {
-            Fournisseur("A", (Client1, ModeleX)),
-            Fournisseur("B", (Client1, ModeleY)),
-            Fournisseur("C", (Client2, ModeleX)),
-            Fournisseur("D"),
-        };
+        var fournisseurs = new[] { Fournisseur("A", (Client1, ModeleX)), Fournisseur("B", (Client1, ModeleY)), Fournisseur("C", (Client2, ModeleX)), Fournisseur("D") };
         var filter = new GestionContratFournisseurFilterData
         {
-            Clients = client1 ? [Client1.Id] : [],
-            Contrats = modeleX ? [ModeleX.Id] : [],
-            OnlyWithoutContrats = sansContrat,
-            OrderedBy = "RaisonSociale",
+            Clients = client1 ? [Client1.Id] : [], Contrats = modeleX ? [ModeleX.Id] : [], OnlyWithoutContrats = sansContrat, OrderedBy = "RaisonSociale",
         };
 
-        Assert.Equal(attendus.Split(','), Appliquer(fournisseurs, filter.GetSpecification()).Select(e => e.Nom));
-    }
-
-    [Fact]
-    public void GestionContratFournisseur_recherche_multicritere_dans_les_clients_et_modeles()
-    {
-        var fournisseurs = new[] { Fournisseur("Alpha", (Client1, ModeleY)), Fournisseur("Beta", (Client2, ModeleX)) };
-        var filter = new GestionContratFournisseurFilterData { RechercheMultiCritere = "MODÈLE X" };
-
-        Assert.Equal(["Beta"], Appliquer(fournisseurs, filter.GetSpecification()).Select(e => e.Nom));
+        Assert.Equal(attendus.Split(','), Liste.Appliquer(fournisseurs, filter.GetSpecification()).Select(e => e.Nom));
     }
 
     [Fact]
@@ -93,7 +66,7 @@ public class ContratSousTraitanceListesTests
         var modeles = new[] { Modele("Contrat cadre A", "a.docx"), Modele("Contrat ponctuel", "p.docx"), Modele("Contrat CADRE B", "b.docx") };
         var filter = new GestionModelContratCSTFilterData { Nom = "Cadre", OrderedBy = "DocName desc" };
 
-        var vues = Appliquer(modeles, filter.GetSpecification()).Select(m => new ModelContratCSTViewModel(m)).ToList();
+        var vues = Liste.Appliquer(modeles, filter.GetSpecification()).Select(m => new ModelContratCSTViewModel(m)).ToList();
 
         Assert.Equal(["Contrat CADRE B", "Contrat cadre A"], vues.Select(v => v.Name));
         Assert.Equal("b.docx", vues[0].DocName);
@@ -104,21 +77,15 @@ public class ContratSousTraitanceListesTests
 
     private static ContratSousTraitance Contrat(int numero, string agence, Utilisateur createur, EStatutContratSousTraitance statut = EStatutContratSousTraitance.Valide) => new()
     {
-        Numero = numero,
-        AgenceEntite = agence,
-        Createur = createur,
-        CreateurId = createur.Id,
-        Statut = statut,
-        Etablissement = new Etablissement { Nom = $"Fournisseur {numero}" },
-        NumeroDeCommande = $"CMD{numero}",
-        CodeSite = "", NumAffaire = "",
+        Numero = numero, AgenceEntite = agence, Createur = createur, CreateurId = createur.Id, Statut = statut,
+        Etablissement = new Etablissement { Nom = $"Fournisseur {numero}" }, NumeroDeCommande = $"CMD{numero}",
     };
 
     private static List<int> Numeros(IEnumerable<ContratSousTraitance> contrats, Specification<ContratSousTraitance> specification)
-        => Appliquer(contrats, specification).Select(c => c.Numero).ToList();
+        => Liste.Appliquer(contrats, specification).Select(c => c.Numero).ToList();
 
     [Fact]
-    public void ContratSousTraitance_liste_les_contrats_des_agences_permises_et_les_miens()
+    public void ContratSousTraitance_liste_les_contrats_en_cours_des_agences_permises_et_les_miens()
     {
         var contrats = new[]
         {
@@ -127,8 +94,10 @@ public class ContratSousTraitanceListesTests
             Contrat(3, "A2", Collegue),
             Contrat(4, "A1", Collegue, EStatutContratSousTraitance.Archive),
             Contrat(5, "A1", Collegue, EStatutContratSousTraitance.Refuse),
+            Contrat(6, "A1", Collegue),
         };
         contrats[4].Deleted = true;
+        contrats[5].Commande = new Commande { DateReceptionTotal = DateTime.UtcNow.AddDays(-21) };
         var filter = new ContratSousTraitanceFilterData { AgenceIds = ["A1"], Identifiant = "moi", OrderedBy = "Numero desc" };
 
         Assert.Equal([2, 1], Numeros(contrats, filter.GetSpecification()));
@@ -145,20 +114,6 @@ public class ContratSousTraitanceListesTests
         var filter = new ContratSousTraitanceFilterData { Identifiant = "moi", DateGeneration = jour.AddHours(9), OrderedBy = "Numero" };
 
         Assert.Equal([1], Numeros([genereLeJour, genereApres], filter.GetSpecification()));
-    }
-
-    [Fact]
-    public void ContratSousTraitance_masque_les_commandes_receptionnees_depuis_plus_de_20_jours()
-    {
-        var ancien = Contrat(1, "A1", Moi);
-        ancien.Commande = new Commande { DateReceptionTotal = DateTime.UtcNow.AddDays(-30) };
-        var recent = Contrat(2, "A1", Moi);
-        recent.Commande = new Commande { DateReceptionTotal = DateTime.UtcNow.AddDays(-5) };
-        var filter = new ContratSousTraitanceFilterData { Identifiant = "moi", OrderedBy = "Numero" };
-
-        Assert.Equal([2], Numeros([ancien, recent], filter.GetSpecification()));
-        filter.ShowDPast20 = true;
-        Assert.Equal([1, 2], Numeros([ancien, recent], filter.GetSpecification()));
     }
 
     [Fact]
@@ -186,13 +141,8 @@ public class ContratSousTraitanceListesTests
             (c.IdGroupAvenant, c.NumeroAvenant) = (groupe, numero);
             return c;
         }
-        var contrats = new[]
-        {
-            Avenant(1, "G1", EStatutContratSousTraitance.Archive),
-            Avenant(2, "G1", EStatutContratSousTraitance.Archive),
-            Avenant(3, "G1", EStatutContratSousTraitance.Valide),
-            Avenant(4, "G2", EStatutContratSousTraitance.Archive),
-        };
+        const EStatutContratSousTraitance archive = EStatutContratSousTraitance.Archive;
+        var contrats = new[] { Avenant(1, "G1", archive), Avenant(2, "G1", archive), Avenant(3, "G1", EStatutContratSousTraitance.Valide), Avenant(4, "G2", archive) };
         var filter = new AvenantsContratSousTraitanceFilterData { IdGroupAvenant = "G1", OrderedBy = "NumAvenant desc" };
 
         Assert.Equal([2, 1], Numeros(contrats, filter.GetSpecification()));

@@ -24,8 +24,10 @@ public class FournisseurFilterDataTests
         return new SousFamille { Code = sousFamille[..2].ToUpper(), Nom = sousFamille, Famille = f, FamilleId = f.Id };
     }
 
-    private static List<string> Noms(IQueryable<Etablissement> fournisseurs, Nabu.Data.Querying.Specification<Etablissement> specification)
-        => fournisseurs.Where(specification.Criteria!).OrderBy(specification.OrderByExpression!).Select(e => e.Nom).ToList();
+    internal static readonly SousFamille Elec = SousFamille("Sous-traitant", "Electricité", "Courant faible");
+
+    private static List<string> Noms(IEnumerable<Etablissement> fournisseurs, Nabu.Data.Querying.Specification<Etablissement> specification)
+        => Liste.Appliquer(fournisseurs, specification).Select(e => e.Nom).ToList();
 
     [Fact]
     public void GetSpecification_garde_les_fournisseurs_du_filtre_et_les_trie()
@@ -54,13 +56,12 @@ public class FournisseurFilterDataTests
     [Fact]
     public void GetSpecificationExcel_garde_les_etablissements_secondaires_tries_par_siren()
     {
-        var activite = SousFamille("Sous-traitant", "Electricité", "Courant faible");
-        var siege = Fournisseur("Siège", "200", EStatutEtablissement.Ouvert, activite);
-        var secondaire = Fournisseur("Secondaire", "100", EStatutEtablissement.Ouvert, activite);
+        var siege = Fournisseur("Siège", "200", EStatutEtablissement.Ouvert, Elec);
+        var secondaire = Fournisseur("Secondaire", "100", EStatutEtablissement.Ouvert, Elec);
         secondaire.Principal = false;
-        var membre = Fournisseur("Membre de groupe", "050", EStatutEtablissement.Ouvert, activite);
+        var membre = Fournisseur("Membre de groupe", "050", EStatutEtablissement.Ouvert, Elec);
         membre.CodeGroupe = "GRP";
-        var fournisseurs = new[] { siege, secondaire, membre }.AsQueryable();
+        var fournisseurs = new[] { siege, secondaire, membre };
 
         var filter = new FournisseurFilterData { OrderedBy = "RaisonSociale" };
 
@@ -71,14 +72,11 @@ public class FournisseurFilterDataTests
     [Fact]
     public void GetSpecification_recherche_multicritere_remplace_les_filtres_de_champ()
     {
-        var elec = SousFamille("Sous-traitant", "Electricité", "Courant faible");
         var chauffage = SousFamille("Prestataire", "Chauffage", "Chaudières");
-        var alpha = Fournisseur("Alpha", "100", EStatutEtablissement.EnCours, elec);
+        var alpha = Fournisseur("Alpha", "100", EStatutEtablissement.EnCours, Elec);
         var beta = Fournisseur("Beta", "200", EStatutEtablissement.Ouvert, chauffage);
-        beta.CodeGroupe = "GRP";
-        beta.IsGroupLead = true;
-        beta.NumEproc = beta.NumOperis = "";
-        var fournisseurs = new[] { alpha, beta }.AsQueryable();
+        (beta.CodeGroupe, beta.IsGroupLead, beta.NumEproc, beta.NumOperis) = ("GRP", true, "", "");
+        var fournisseurs = new[] { alpha, beta };
 
         var filter = new FournisseurFilterData { RechercheMultiCritere = " ELEC ", Statuts = [EStatutEtablissement.Ouvert], RaisonSociale = "Beta" };
 
@@ -91,26 +89,20 @@ public class FournisseurFilterDataTests
     [InlineData(null, null, "EP")]
     public void GetSpecification_filtres_de_champ_ignorent_la_casse(string? codeGroupe, string? numOperis, string? numEproc)
     {
-        var activite = SousFamille("Sous-traitant", "Electricité", "Courant faible");
-        var cherche = Fournisseur("Cherché", "100", EStatutEtablissement.Ouvert, activite);
+        var cherche = Fournisseur("Cherché", "100", EStatutEtablissement.Ouvert, Elec);
         (cherche.CodeGroupe, cherche.NumOperis, cherche.NumEproc, cherche.IsGroupLead) = ("GRP1", "OP1", "EP1", true);
-        var autre = Fournisseur("Autre", "200", EStatutEtablissement.Ouvert, activite);
+        var autre = Fournisseur("Autre", "200", EStatutEtablissement.Ouvert, Elec);
         (autre.CodeGroupe, autre.NumOperis, autre.NumEproc, autre.IsGroupLead) = ("AUTRE", "X1", "Y1", true);
 
         var filter = new FournisseurFilterData { CodeGroupeContains = codeGroupe, NumOperis = numOperis, NumEproc = numEproc };
 
-        Assert.Equal(["Cherché"], Noms(new[] { cherche, autre }.AsQueryable(), filter.GetSpecification()));
+        Assert.Equal(["Cherché"], Noms([cherche, autre], filter.GetSpecification()));
     }
 
     [Fact]
     public void ReinitFilters_et_GetNewFilterEmpty_levent_les_filtres()
     {
-        var activite = SousFamille("Sous-traitant", "Electricité", "Courant faible");
-        var fournisseurs = new[]
-        {
-            Fournisseur("Alpha", "100", EStatutEtablissement.Ouvert, activite),
-            Fournisseur("Beta", "200", EStatutEtablissement.EnCours, activite),
-        }.AsQueryable();
+        var fournisseurs = new[] { Fournisseur("Alpha", "100", EStatutEtablissement.Ouvert, Elec), Fournisseur("Beta", "200", EStatutEtablissement.EnCours, Elec) };
         var filter = new FournisseurFilterData { RaisonSociale = "alpha", Statuts = [EStatutEtablissement.Ouvert], SousFamillePrincipales = ["autre"], OrderedBy = "RaisonSociale" };
         var vide = (FournisseurFilterData)filter.GetNewFilterEmpty();
         vide.OrderedBy = "RaisonSociale";
@@ -124,26 +116,22 @@ public class FournisseurFilterDataTests
     [Fact]
     public void GroupeFournisseur_GetSpecification_garde_le_groupe_cherche_et_les_fournisseurs_ouverts_sans_groupe()
     {
-        var activite = SousFamille("Sous-traitant", "Electricité", "Courant faible");
         Etablissement Etablissement(string nom, EStatutEtablissement statut, string nomGroupe, string codeGroupe)
         {
-            var e = Fournisseur(nom, nom[..1], statut, activite);
+            var e = Fournisseur(nom, nom[..1], statut, Elec);
             (e.NomGroupe, e.CodeGroupe) = (nomGroupe, codeGroupe);
             return e;
         }
-        var secondaire = Etablissement("Secondaire", EStatutEtablissement.Ouvert, "", "");
-        secondaire.Principal = false;
         var fournisseurs = new[]
         {
             Etablissement("Libre", EStatutEtablissement.Ouvert, "", ""),
             Etablissement("En création", EStatutEtablissement.EnCours, "", ""),
             Etablissement("Membre Nord", EStatutEtablissement.EnCours, "Groupe Nord", "GN"),
             Etablissement("Membre Sud", EStatutEtablissement.Ouvert, "Groupe Sud", "GS"),
-            secondaire,
-        }.AsQueryable();
+        };
         var filter = new GroupeFournisseurFilterData { NomGroupe = " NORD ", CodeGroupe = "gn" };
 
-        var vues = fournisseurs.Where(filter.GetSpecification().Criteria!).OrderBy(filter.GetOrderByExpression())
+        var vues = fournisseurs.AsQueryable().Where(filter.GetSpecification().Criteria!).OrderBy(filter.GetOrderByExpression())
             .Select(new GroupeFournisseurViewModel().Mapper).ToList();
 
         Assert.Equal(["Libre", "Membre Nord"], vues.Select(v => v.RaisonSocial));

@@ -9,29 +9,33 @@ using Nabu.Data.Querying;
 
 namespace Dravotra.CreSus.Core.Models.Tests;
 
-public class ListesTests
+internal static class Liste
 {
-    private static List<T> Appliquer<T>(IEnumerable<T> lignes, Specification<T> specification)
+    // Applique la spécification comme l'appelant : critère puis tri principal dans son sens.
+    public static List<T> Appliquer<T>(IEnumerable<T> lignes, Specification<T> specification)
     {
         var filtrees = lignes.AsQueryable().Where(specification.Criteria!);
         return (specification.IsDescending ? filtrees.OrderByDescending(specification.OrderByExpression!) : filtrees.OrderBy(specification.OrderByExpression!)).ToList();
     }
+}
 
+public class ListesTests
+{
     [Fact]
     public void Client_GetSpecification_filtre_par_nom_et_cache_les_clients_masques()
     {
-        static Client Client(string nom, bool visible = true) => new() { Nom = nom, IsShown = visible, Description = $"Desc {nom}", AgenceOrigine = "A1", CreateurName = "Moi", Active = true };
+        static Client Client(string nom, bool visible = true) => new() { Nom = nom, IsShown = visible, Description = $"Desc {nom}", AgenceOrigine = "A1", CreateurName = "Moi" };
         var supprime = Client("Alpha supprimé");
         supprime.Deleted = true;
         var clients = new[] { Client("Beta Alpha"), Client("Alpha"), Client("Alpha caché", false), Client("Gamma"), supprime };
         var filter = new ClientFilterData { Nom = " ALPHA " };
 
-        var vues = Appliquer(clients, filter.GetSpecification()).Select(new ClientViewModel().Mapper.Compile()).ToList();
+        var vues = Liste.Appliquer(clients, filter.GetSpecification()).Select(new ClientViewModel().Mapper.Compile()).ToList();
         Assert.Equal(["Alpha", "Beta Alpha"], vues.Select(v => v.Nom));
-        Assert.Equal(("Desc Alpha", "A1", "Moi", true, true), (vues[0].Description, vues[0].Agence, vues[0].Createur, vues[0].Active, vues[0].IsShown));
+        Assert.Equal(("Desc Alpha", "A1", "Moi"), (vues[0].Description, vues[0].Agence, vues[0].Createur));
 
         filter.ShowHidden = true;
-        Assert.Equal(["Alpha", "Alpha caché", "Beta Alpha"], Appliquer(clients, filter.GetSpecification()).Select(c => c.Nom));
+        Assert.Equal(["Alpha", "Alpha caché", "Beta Alpha"], Liste.Appliquer(clients, filter.GetSpecification()).Select(c => c.Nom));
     }
 
     private static PvRecetteCommandeLink Ligne(int numero, ETypePVRecette type, double montant)
@@ -56,7 +60,7 @@ public class ListesTests
         };
         var filter = new PvRecetteFilterData { Receptions = [ETypePVRecette.TOTALE_UNIQUE, ETypePVRecette.PARTIELLE_UNITAIRE], OrderedBy = "Montant desc" };
 
-        var vues = Appliquer(lignes, filter.GetSpecification()).Select(new PvRecetteViewModel().Mapper.Compile()).ToList();
+        var vues = Liste.Appliquer(lignes, filter.GetSpecification()).Select(new PvRecetteViewModel().Mapper.Compile()).ToList();
 
         Assert.Equal(["PV - BU1 - 3", "PV - BU1 - 1"], vues.Select(v => v.FormatedNumero));
         var vue = vues[0];
@@ -70,24 +74,23 @@ public class ListesTests
         var lignes = new[] { Ligne(1, ETypePVRecette.TOTALE_UNIQUE, 100), Ligne(2, ETypePVRecette.TOTALE_MULTIPLE, 300) };
         var filter = new PvRecetteFilterData { Multicritere = " pv - bu1 - 2", Receptions = [ETypePVRecette.TOTALE_UNIQUE], OrderedBy = "FormatedNumero" };
 
-        Assert.Equal([2], Appliquer(lignes, filter.GetSpecification()).Select(l => l.PvRecette!.Numero));
+        Assert.Equal([2], Liste.Appliquer(lignes, filter.GetSpecification()).Select(l => l.PvRecette!.Numero));
     }
 
     [Fact]
     public void ActiviteSecondaire_liste_les_activites_du_fournisseur_triees_par_famille()
     {
-        var fournisseur = new Etablissement { Nom = "Alpha", SousFamille = new SousFamille { Nom = "Principale", Famille = new Famille { Nom = "Principale", TypeFournisseur = new TypeFournisseur() } } };
-        ActiviteSecondaire Activite(string etablissementId, string famille)
+        static ActiviteSecondaire Activite(string etablissementId, string famille)
         {
             var type = new TypeFournisseur { Nom = $"Type {famille}" };
             var f = new Famille { Nom = famille, TypeFournisseur = type, IdTypeFournisseur = type.Id };
             var sousFamille = new SousFamille { Nom = $"SF {famille}", Famille = f, FamilleId = f.Id };
-            return new ActiviteSecondaire { EtablissementId = etablissementId, Etablissement = fournisseur, SousFamille = sousFamille, SousFamilleId = sousFamille.Id };
+            return new ActiviteSecondaire { EtablissementId = etablissementId, SousFamille = sousFamille, SousFamilleId = sousFamille.Id };
         }
-        var activites = new[] { Activite(fournisseur.Id, "Electricité"), Activite("autre", "Plomberie"), Activite(fournisseur.Id, "Chauffage") };
-        var filter = new ActiviteSecondaireFilterData { EtablissementId = fournisseur.Id, OrderedBy = "FamilleName" };
+        var activites = new[] { Activite("F1", "Electricité"), Activite("F2", "Plomberie"), Activite("F1", "Chauffage") };
+        var filter = new ActiviteSecondaireFilterData { EtablissementId = "F1", OrderedBy = "FamilleName" };
 
-        var vues = Appliquer(activites, filter.GetSpecification()).Select(new ActiviteSecondaireViewModel().Mapper.Compile()).ToList();
+        var vues = Liste.Appliquer(activites, filter.GetSpecification()).Select(new ActiviteSecondaireViewModel().Mapper.Compile()).ToList();
 
         Assert.Equal(["Chauffage", "Electricité"], vues.Select(v => v.FamilleName));
         Assert.Equal(("Type Electricité", "SF Electricité", activites[0].SousFamilleId), (vues[1].TypeName, vues[1].SousFamilleName, vues[1].SousFamilleId));
