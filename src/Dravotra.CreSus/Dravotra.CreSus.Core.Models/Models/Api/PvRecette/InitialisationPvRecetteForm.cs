@@ -58,7 +58,7 @@ public class InitialisationPvRecetteForm : IValidable
         IdFournisseur = initForm.IdFournisseur;
         IdPvRecette = initForm.IdPvRecette;
         TypePV = initForm.TypePV;
-        IdPvRecette = initForm.IdPvRecette;
+        IdContratSousTraitance = initForm.IdContratSousTraitance;
         Commandes = [];
         foreach (CommandePvRecette commandePvRecette in initForm.Commandes)
         {
