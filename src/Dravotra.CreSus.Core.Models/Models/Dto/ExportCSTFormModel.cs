@@ -106,7 +106,7 @@ namespace Dravotra.CreSus.Core.Models.Models.Dto
         {
             AgenceName = tsa.IdentifiantAgence,
             AgenceId = tsa.IdAgence,
-            TdbName = tsa.IdentifiantAgence,
+            TdbName = tsa.NameTdb,
             TdbId = tsa.IdTdb
         };
     }
