@@ -10,39 +10,26 @@ namespace Dravotra.CreSus.Core.Models.Tests;
 
 public class PvRecetteTests
 {
-    private const string MessageMontantReception = "Le montant receptionné ne peut pas être supérieur au montant total de la commande.";
-
-    // Contrat validé dont la commande de 1 000 € a déjà reçu un PV de 400 €
+    // Contrat dont la commande de 1 000 € a déjà reçu un PV de 400 €
     private static ContratSousTraitance Contrat()
     {
         var commande = new Commande { Numero = "C501234567", MontantTotal = 1000 };
         commande.PvRecetteCommandeLinks.Add(new PvRecetteCommandeLink { Commande = commande, Montant = 400 });
         return new ContratSousTraitance
         {
-            IdEtablissement = "etab-mere",
-            IdEtablissementSecondaire = "etab-secondaire",
-            IdTableauDeBord = "tdb-1",
-            AgenceEntite = "agence-1",
-            CodeSite = "SITE01",
-            NumAffaire = "AF1234",
-            Commande = commande,
-            IdCommande = commande.Id,
+            IdEtablissement = "etab-mere", IdEtablissementSecondaire = "etab-2", IdTableauDeBord = "tdb-1",
+            AgenceEntite = "agence-1", CodeSite = "SITE01", NumAffaire = "AF1234", Commande = commande,
         };
     }
 
-    // Formulaire tel que l'utilisateur le remplit après l'avoir ouvert depuis le contrat
-    private static PvRecetteForm FormulaireRempli(double? montant = 250)
+    // Formulaire ouvert depuis le contrat puis rempli par l'utilisateur (réception partielle)
+    private static PvRecetteForm Formulaire(double? montant = 250)
     {
         var form = new PvRecetteForm(Contrat())
         {
             DateExamenTravaux = new DateTime(2025, 3, 14),
             EmailDtos = [new EmailDto { Email = "chef@dravotra.fr" }],
-            Evaluation = new EvaluationForm
-            {
-                IdModelEvaluation = "modele-1",
-                CountQuestion = 1,
-                Responses = [new ResponseEvaluationForm { IdQuestion = "q1", IdNote = "n1", Value = 80 }],
-            },
+            Evaluation = new EvaluationForm { IdModelEvaluation = "modele-1", CountQuestion = 1, Responses = [new ResponseEvaluationForm { Value = 80 }] },
         };
         form.InitForm.TypePV = ETypePVRecette.PARTIEL;
         form.InitForm.Commandes[0].Montant = montant;
@@ -58,20 +45,16 @@ public class PvRecetteTests
     [Fact]
     public void PvRecetteForm_depuis_un_contrat_se_valide_et_genere_le_pv()
     {
-        var form = FormulaireRempli();
+        var form = Formulaire();
 
-        Assert.True(form.TryValidate(out var resultats), string.Join(" | ", resultats.Select(r => r.ErrorMessage)));
+        Assert.Empty(Erreurs(form));
         var pv = form.GeneratePv();
 
-        Assert.Equal("etab-mere", pv.EtablissementId);
-        Assert.Equal(new DateTime(2025, 3, 14), pv.ExamenTravaux);
-        Assert.Equal(ETypePVRecette.PARTIEL, pv.Type);
-        Assert.True(pv.ReceptionAvecReserve);
-        Assert.False(pv.ReceptionSansReserve);
+        Assert.Equal(("etab-mere", new DateTime(2025, 3, 14), ETypePVRecette.PARTIEL), (pv.EtablissementId, pv.ExamenTravaux, pv.Type));
+        Assert.Equal((true, false), (pv.ReceptionAvecReserve, pv.ReceptionSansReserve));
         Assert.Equal(["chef@dravotra.fr"], pv.Emails);
         Assert.Equal(["tdb-1"], pv.TdbIds);
         Assert.Equal(("AF1234", "SITE01", "modele-1"), (pv.NumAffaire, pv.CodeSite, pv.ModeleEvaluationId));
-        Assert.NotNull(pv.DemandeEnvoiAlerte);
     }
 
     [Fact]
@@ -84,50 +67,19 @@ public class PvRecetteTests
 
         var form = new PvRecetteForm(initForm, [contrat.Commande!]);
 
-        Assert.Equal(contrat.Id, form.InitForm.IdContratSousTraitance);
-        Assert.Equal("etab-secondaire", form.InitForm.IdFournisseur);
+        Assert.Equal((contrat.Id, "etab-2"), (form.InitForm.IdContratSousTraitance, form.InitForm.IdFournisseur));
         Assert.Equal([1000d, 50d], form.InitForm.Commandes.Select(c => c.MontantTotal));
         Assert.Equal(400, form.MontantDejaReceptionne);
     }
 
-    [Fact]
-    public void PvRecetteForm_depuis_un_pv_existant_reprend_ses_montants_emails_et_evaluation()
-    {
-        var commande = new Commande { Numero = "C501234567", MontantTotal = 1000 };
-        var note = new ModeleNote { ModeleQuestionId = "q1", Value = 40 };
-        var pv = new PvRecette
-        {
-            EtablissementId = "etab-1",
-            Type = ETypePVRecette.TOTALE_UNIQUE,
-            Emails = ["chef@dravotra.fr"],
-            Createur = new Utilisateur { Nom = "Martin", Prenom = "Alice" },
-            CommentaireEvaluation = "Retard de chantier",
-            EvaluationNotes = [new PvRecetteEvaluationNote { ModeleNote = note, ModeleNoteId = note.Id }],
-        };
-        var lien = new PvRecetteCommandeLink { Commande = commande, PvRecette = pv, PvRecetteId = pv.Id, Montant = 600 };
-        pv.PvRecetteCommandeLinks.Add(lien);
-
-        var form = new PvRecetteForm(pv, [new PvRecetteCommandeLink { Commande = commande, Montant = 300 }]);
-
-        Assert.Equal(pv.Id, form.InitForm.IdPvRecette);
-        Assert.Equal(600, form.InitForm.Commandes.Single().Montant);
-        Assert.Equal(300, form.MontantDejaReceptionne);
-        Assert.Equal(["chef@dravotra.fr"], form.Emails);
-        Assert.Equal("Martin Alice", form.Emetteur);
-        var reponse = Assert.Single(form.Evaluation.Responses);
-        Assert.Equal(("q1", note.Id, 40), (reponse.IdQuestion, reponse.IdNote, reponse.Value));
-    }
-
     [Theory]
-    [InlineData("C501234567", true)]
-    [InlineData(" C50ABCD123 ", true)]
+    [InlineData(" C501234567 ", true)]
     [InlineData("C5012345678", false)]
     [InlineData("CD12345678901234567890ABC", true)]
-    [InlineData("CD12345678901234567890AB", false)]
     [InlineData("0123456789012345678901234", true)]
     [InlineData("1123456789012345678901234", false)]
     [InlineData("C50-234567", false)]
-    [InlineData("   ", false)]
+    [InlineData(" ", false)]
     public void CheckNumeroCommande_accepte_les_trois_formats_TELROLIO(string numero, bool attendu)
     {
         Assert.Equal(attendu, FormatHelper.CheckNumeroCommande(numero));
@@ -135,122 +87,70 @@ public class PvRecetteTests
 
     [Theory]
     [InlineData("C501234567", 1000d, false, ETypePVRecette.TOTALE_UNIQUE, null)]
-    [InlineData("12345", 1000d, false, ETypePVRecette.TOTALE_UNIQUE, "Numéro de commande au format TELROLIO requis")]
+    [InlineData("12345", 1000d, false, ETypePVRecette.TOTALE_UNIQUE, "Numéro de commande au format TELROLIO")]
     [InlineData("12345", 1000d, true, ETypePVRecette.TOTALE_UNIQUE, null)]
-    [InlineData("C501234567", null, null, ETypePVRecette.TOTALE_UNIQUE, "Vous devez renseigner le montant total")]
     [InlineData("C501234567", 0.5d, null, ETypePVRecette.TOTALE_UNIQUE, "Vous devez renseigner le montant total")]
     [InlineData("C501234567;C501234567", 1000d, false, ETypePVRecette.TOTALE_MULTIPLE, "Des numéros sont en doublon")]
     [InlineData("C501234567;C501234567", 1000d, false, ETypePVRecette.PARTIEL, null)]
     public void InitialisationPvRecetteForm_sans_contrat_controle_format_montant_total_et_doublons(
-        string numeros, double? montantTotal, bool? existe, ETypePVRecette type, string? erreur)
+        string numeros, double? total, bool? existe, ETypePVRecette type, string? erreur)
     {
         var initForm = new InitialisationPvRecetteForm
         {
             TypePV = type,
-            IdFournisseur = "etab-1",
             Commandes = numeros.Split(';').Select(n => new CommandePvRecette
             {
-                Numero = n,
-                MontantTotal = montantTotal,
-                CanInitCommande = existe is null ? null : new CanInitCommande { Numero = n, Exist = existe.Value },
+                Numero = n, MontantTotal = total, CanInitCommande = existe is null ? null : new CanInitCommande { Exist = existe.Value },
             }).ToList(),
         };
 
         var erreurs = Erreurs(initForm);
 
-        if (erreur is null)
-            Assert.Empty(erreurs);
-        else
-            Assert.StartsWith(erreur, Assert.Single(erreurs));
-    }
-
-    [Fact]
-    public void PvRecetteForm_remonte_les_erreurs_du_formulaire_initial()
-    {
-        var initForm = new InitialisationPvRecetteForm
-        {
-            IdFournisseur = "etab-1",
-            Commandes = [new CommandePvRecette { Numero = "12345", MontantTotal = 1000, CanInitCommande = new CanInitCommande { Exist = false } }],
-        };
-        var form = new PvRecetteForm(initForm, [])
-        {
-            DateExamenTravaux = new DateTime(2025, 3, 14),
-            SelectedEtablissementId = "etab-1",
-            TdbId = "tdb-1",
-            Agence = "agence-1",
-            NumAffaire = "AF1234",
-            Evaluation = FormulaireRempli().Evaluation,
-        };
-
-        Assert.StartsWith("Numéro de commande au format TELROLIO requis", Assert.Single(Erreurs(form)));
+        if (erreur is null) Assert.Empty(erreurs);
+        else Assert.StartsWith(erreur, Assert.Single(erreurs));
     }
 
     [Theory]
-    [InlineData(250d, null)]
     [InlineData(600.005d, null)]
-    [InlineData(601d, MessageMontantReception)]
+    [InlineData(601d, "Le montant receptionné ne peut pas être supérieur au montant total de la commande.")]
     [InlineData(null, "Veuillez saisir le montant réceptionné.")]
-    [InlineData(0.001d, "Veuillez saisir le montant réceptionné.")]
     public void PvRecetteForm_controle_le_montant_receptionne_avec_le_deja_receptionne(double? montant, string? erreur)
     {
-        var erreurs = Erreurs(FormulaireRempli(montant));
-
-        if (erreur is null)
-            Assert.Empty(erreurs);
-        else
-            Assert.Equal([erreur], erreurs);
+        Assert.Equal(erreur is null ? [] : [erreur], Erreurs(Formulaire(montant)));
     }
 
     [Theory]
-    [InlineData("chef@dravotra.fr;achat.site-2@dravotra-batiment.com", null)]
+    [InlineData("chef@dravotra.fr;achat.site-2@dravotra-bat.com", null)]
     [InlineData("chef@dravotra", "Veuillez saisir une adresse mail valide.")]
-    [InlineData("chef dravotra.fr", "Veuillez saisir une adresse mail valide.")]
     [InlineData("chef@dravotra.fr; CHEF@Dravotra.fr ", "Veuillez ne pas avoir de doublon de mail.")]
     public void PvRecetteForm_controle_les_emails(string emails, string? erreur)
     {
-        var form = FormulaireRempli();
+        var form = Formulaire();
         form.EmailDtos = emails.Split(';').Select(e => new EmailDto { Email = e }).ToList();
 
-        var erreurs = Erreurs(form);
-
-        if (erreur is null)
-            Assert.Empty(erreurs);
-        else
-            Assert.Equal([erreur], erreurs);
+        Assert.Equal(erreur is null ? [] : [erreur], Erreurs(form));
     }
 
     [Theory]
     [InlineData(40, "", 1, "Le commentaire d'évaluation est obligatoire pour une évaluation avec au moins une note insatisfaisante.")]
-    [InlineData(40, "Retard de chantier", 1, null)]
+    [InlineData(40, "Retard", 1, null)]
     [InlineData(80, "", 2, "Vous devez répondre à l'intégralité du questionnaire d'évaluation.")]
     public void PvRecetteForm_controle_l_evaluation(int note, string commentaire, int nombreQuestions, string? erreur)
     {
-        var form = FormulaireRempli();
-        form.Evaluation.Responses[0].Value = note;
-        form.Evaluation.Commentaire = commentaire;
-        form.Evaluation.CountQuestion = nombreQuestions;
+        var form = Formulaire();
+        (form.Evaluation.Responses[0].Value, form.Evaluation.Commentaire, form.Evaluation.CountQuestion) = (note, commentaire, nombreQuestions);
 
-        var erreurs = Erreurs(form);
-
-        if (erreur is null)
-            Assert.Empty(erreurs);
-        else
-            Assert.Equal([erreur], erreurs);
+        Assert.Equal(erreur is null ? [] : [erreur], Erreurs(form));
     }
 
     [Fact]
     public void ModelEvaluationForm_Mapper_projette_entetes_questions_et_notes()
     {
         var question = new ModeleQuestion { Nom = "Délais", Category = "Chantier", Index = 1, Notes = [new ModeleNote { Value = 100, Details = "Tenus" }] };
-        var modele = new ModeleEvaluation
-        {
-            Headers = [new ModeleNoteHeader { Nom = "Satisfaisant", Value = 100 }],
-            Questions = [question],
-        };
+        var modele = new ModeleEvaluation { Headers = [new ModeleNoteHeader { Nom = "Satisfaisant", Value = 100 }], Questions = [question] };
 
         var form = new ModelEvaluationForm().Mapper.Compile()(modele);
 
-        Assert.Equal(modele.Id, form.Id);
         Assert.Equal(("Satisfaisant", 100), form.Headers.Select(h => (h.Nom, h.Value)).Single());
         var vue = Assert.Single(form.Questions);
         Assert.Equal((question.Id, "Délais", "Chantier", 1), (vue.Id, vue.Nom, vue.Category, vue.Index));

@@ -27,7 +27,7 @@ public class ListDocumentFournisseurFormModel
             if (document.WorkflowData.IsRefus == true)
             {
                 sb.Append(" : refusé\n");
-                sb.Append($"{document.WorkflowData.Commentaire}");
+                sb.Append($"{document.WorkflowData.Commentaire}\n");
             }
         }
         return sb.ToString();
