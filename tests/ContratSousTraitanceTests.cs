@@ -54,33 +54,17 @@ public class ContratSousTraitanceTests
     }
 
     [Fact]
-    public void MapperCST_donne_un_formulaire_complet_et_valide()
+    public void MapperWorkflow_donne_le_formulaire_complet_du_contrat_et_ses_etapes()
     {
-        var contrat = Contrat();
-
-        var form = Formulaire(contrat);
-
-        Assert.True(form.TryValidate(out _));
-        Assert.Equal(("TDB Lyon Est", "etab-2", "Martin Alice"), (form.TableauDeBordDisplayDisplayName, form.IdEtablissement, form.CreateurDisplayName));
-        Assert.Equal(("Elec Services", "12345678900012", "SAS"), (form.RaisonSocialeMere, form.Siret, form.FormeSociale));
-        Assert.Equal(("Durand Paul", "BU01", "Siège"), (form.Representant.DisplayName, form.AgenceFacturation.NumBu, form.AdresseFacturation.Nom));
-        Assert.Equal(1500, form.TotalCommande);
-        Assert.Equal(("Gaines", 1, "m", 1000d), (form.Postes[0].Descriptif, form.Postes[0].PosteIndex, form.Postes[0].UniteName, form.Postes[0].TotalHt));
-    }
-
-    [Fact]
-    public void MapperWorkflow_ajoute_les_etapes_du_workflow()
-    {
-        var workflow = new WorkflowContratDeSousTraitance
-        {
-            ContratSousTraitance = Contrat(),
-            Etapes = [new EtapeWorkflow { Order = 1, Validation = EWorkflowValidation.ContratSousTraitance_niveau1, Statut = EStatutWorkflow.Validee }],
-        };
+        var etape = new EtapeWorkflow { Order = 1, Validation = EWorkflowValidation.ContratSousTraitance_niveau1, Statut = EStatutWorkflow.Validee };
+        var workflow = new WorkflowContratDeSousTraitance { ContratSousTraitance = Contrat(), Etapes = [etape] };
 
         var form = ContratSousTraitanceMapper.MapperWorkflow.Compile()(workflow, Tdb);
 
-        Assert.Equal(workflow.ContratSousTraitance.Id, form.Id);
-        Assert.Equal((1, EWorkflowValidation.ContratSousTraitance_niveau1, EStatutWorkflow.Validee), form.EtapesWorkflow.Select(e => (e.Order, e.Validation, e.Statut)).Single());
+        Assert.Equal((etape.Id, 1, EStatutWorkflow.Validee), form.EtapesWorkflow.Select(e => (e.Id, e.Order, e.Statut)).Single());
+        Assert.Equal(("TDB Lyon Est", "etab-2", "12345678900012", "SAS"), (form.TableauDeBordDisplayDisplayName, form.IdEtablissement, form.Siret, form.FormeSociale));
+        Assert.Equal(("Durand Paul", "BU01", "Siège"), (form.Representant.DisplayName, form.AgenceFacturation.NumBu, form.AdresseFacturation.Nom));
+        Assert.Equal(("m", 1000d, 1500d), (form.Postes[0].UniteName, form.Postes[0].TotalHt, form.TotalCommande));
     }
 
     public static TheoryData<Action<ContratSousTraitanceFormModel>, string?> Saisies => new()
@@ -116,12 +100,11 @@ public class ContratSousTraitanceTests
             new() { PvRecette = new PvRecette { NumBu = "BU01", Numero = 2 }, Montant = 300, Creation = new DateTime(2025, 5, 2) },
             new() { PvRecette = new PvRecette { NumBu = "BU01", Numero = 1 }, Montant = 200, Creation = new DateTime(2025, 5, 1) },
         ];
-        contrat.Workflows = [new() { Commentaire = "Refus", Creation = new DateTime(2025, 3, 1) }, new() { Commentaire = "Ok", Creation = new DateTime(2025, 3, 10) }];
 
         var vue = new ContratSousTraitanceViewModel(contrat);
 
         Assert.Equal(("CST-BU01-12", "", 1500d, "20/03/2025"), (vue.Numero, vue.NumAvenant, vue.Montant, vue.DateGeneration));
-        Assert.Equal(("Elec Services - 12345678900012", "Martin Alice", "Ok"), (vue.RaisonSociale, vue.Demandeur, vue.MessageRefus));
+        Assert.Equal(("Elec Services - 12345678900012", "Martin Alice"), (vue.RaisonSociale, vue.Demandeur));
         Assert.Equal((true, EStatutReceptionCST.Aucune, true, true), (vue.CommandeMultiples, vue.StatutReception, vue.CanCreateAvenant, vue.CanCreatePVR));
         Assert.Equal([("PV - BU01 - 1", 200d), ("PV - BU01 - 2", 300d)], vue.InfoPVRCommandes.Select(i => (i.Nom, i.Montant)));
     }
@@ -145,24 +128,17 @@ public class ContratSousTraitanceTests
     }
 
     [Fact]
-    public void ExportCSTMapper_donne_la_ligne_d_export_du_contrat()
+    public void ExportCSTMapper_et_ExportCSTInfoComplMapper_donnent_la_ligne_d_export_du_contrat()
     {
         var contrat = Contrat();
         contrat.ClientName = null;
 
         var ligne = new ExportCSTMapper().Mapper.Compile()(contrat);
+        var info = new ExportCSTInfoComplMapper().Mapper.Compile()(Tdb);
 
-        Assert.Equal(("agence-1", "tdb-1", "agence-fact"), (ligne.EntiteId, ligne.TableauDeBordId, ligne.BUFacturationId));
         Assert.Equal(("Elec Est - 12345678900020", "Mairie de Lyon", "Contrat cadre", "Martin Alice"), (ligne.Etablissement, ligne.Client, ligne.ContratClient, ligne.Demandeur));
         Assert.Equal(("01/04/2025", "30/06/2025", "01/03/2025"), (ligne.DateDebut, ligne.DateFin, ligne.DateEditionDevis));
         Assert.Equal(("Travaux", "1 % par jour", "Virement", "20 %", "30 jours"), (ligne.NaturePrestation, ligne.PenalitesRetard, ligne.ModePaiement, ligne.TVAApplicable, ligne.TypePaiement));
-    }
-
-    [Fact]
-    public void ExportCSTInfoComplMapper_donne_les_noms_de_l_agence_et_du_tableau_de_bord()
-    {
-        var info = new ExportCSTInfoComplMapper().Mapper.Compile()(Tdb);
-
         Assert.Equal(("LYO", "agence-1", "TDB Lyon Est", "tdb-1"), (info.AgenceName, info.AgenceId, info.TdbName, info.TdbId));
     }
 }

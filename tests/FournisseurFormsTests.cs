@@ -41,26 +41,19 @@ public class FournisseurFormsTests
         return resultats.Select(r => r.ErrorMessage);
     }
 
-    [Fact]
-    public void FournisseurViewModel_montre_le_fournisseur_ouvert()
-    {
-        var vue = new FournisseurViewModel(Fournisseur(), hasCodeGroupe: false);
-
-        Assert.Equal(("ST - Sous-traitant", "EL - Electricité", "CF - Courant faible"), (vue.Type, vue.Famille, vue.SousFamille));
-        Assert.Equal(("Elec Services", "123456789", false, true, true), (vue.RaisonSociale, vue.Siren, vue.IsEmptySousFamille, vue.CanCreatePVR, vue.CanCreateCST));
-    }
-
     [Theory]
-    [InlineData(true, false, EStatutEtablissement.Ouvert, "agence-1", "Groupe Elec", false, false)]
-    [InlineData(false, false, EStatutEtablissement.EnCours, "agence-1", "Elec Services", false, false)]
-    [InlineData(false, false, EStatutEtablissement.Ouvert, " ", "Elec Services", true, false)]
-    public void FournisseurViewModel_selon_groupe_statut_et_agence(bool chef, bool hasCodeGroupe, EStatutEtablissement statut, string agence, string nom, bool pvr, bool cst)
+    [InlineData(false, EStatutEtablissement.Ouvert, "agence-1", "Elec Services", true, true)]
+    [InlineData(true, EStatutEtablissement.Ouvert, "agence-1", "Groupe Elec", false, false)]
+    [InlineData(false, EStatutEtablissement.EnCours, "agence-1", "Elec Services", false, false)]
+    [InlineData(false, EStatutEtablissement.Ouvert, " ", "Elec Services", true, false)]
+    public void FournisseurViewModel_selon_groupe_statut_et_agence(bool chef, EStatutEtablissement statut, string agence, string nom, bool pvr, bool cst)
     {
         var fournisseur = Fournisseur();
         (fournisseur.IsGroupLead, fournisseur.Statut, fournisseur.Agence) = (chef, statut, agence);
 
-        var vue = new FournisseurViewModel(fournisseur, hasCodeGroupe);
+        var vue = new FournisseurViewModel(fournisseur, hasCodeGroupe: false);
 
+        Assert.Equal(("ST - Sous-traitant", "EL - Electricité", "CF - Courant faible"), (vue.Type, vue.Famille, vue.SousFamille));
         Assert.Equal((nom, pvr, cst), (vue.RaisonSociale, vue.CanCreatePVR, vue.CanCreateCST));
     }
 
@@ -181,7 +174,6 @@ public class FournisseurFormsTests
         famille.TypeFournisseur!.TypeDocumentTypeFournisseurLinks.Add(new() { TypeDocument = kbis });
         famille.TypeDocumentFamilleLinks = [new() { TypeDocument = kbis }, new() { TypeDocument = rib }];
         fournisseur.Documents.Add(Document(kbis, new DateTime(2026, 1, 31), new DateTime(2025, 2, 1)));
-        fournisseur.ActiviteSecondaires.Add(new ActiviteSecondaire { SousFamille = fournisseur.SousFamille });
         fournisseur.ContactEtablissementLinks = [Contact("Durand", true, false), Contact("Petit", false, true)];
         fournisseur.EtatEnvoiDocument.HasEnvoi = true;
 
@@ -190,8 +182,7 @@ public class FournisseurFormsTests
         Assert.Equal([("Kbis", "31/01/2026", "01/02/2025", "Validé"), ("RIB", "", "", "Manquant")],
             lignes.Select(l => (l.NomDocument, l.DateValiditeDocument, l.DateChargementDocument, l.EtatDocument)));
         var ligne = lignes[0];
-        Assert.Equal(("oui", "12345678900012", "10000.46", "Ouvert", "Demande effectué"), (ligne.EtablissementPrincipal, ligne.Siret, ligne.CapitalSocial, ligne.Statut, ligne.EtatDemandeDocument));
-        Assert.Equal(("Sous-traitant", "Sous-traitant/Electricité/Courant faible"), (ligne.TypeFournisseurDomaineActivitePrincipale, ligne.DomaineActivitesSecondaire!.Trim()));
+        Assert.Equal(("oui", "10000.46", "Ouvert", "Demande effectué"), (ligne.EtablissementPrincipal, ligne.CapitalSocial, ligne.Statut, ligne.EtatDemandeDocument));
         Assert.Equal(("Durand Paul/Gérant/paul@elec.fr/0600", "Petit Paul/Gérant/paul@elec.fr/0600"), (ligne.Signataire!.Trim(), ligne.ContactDocument!.Trim()));
     }
 

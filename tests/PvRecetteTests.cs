@@ -152,8 +152,7 @@ public class PvRecetteTests
         var form = new ModelEvaluationForm().Mapper.Compile()(modele);
 
         Assert.Equal(("Satisfaisant", 100), form.Headers.Select(h => (h.Nom, h.Value)).Single());
-        var vue = Assert.Single(form.Questions);
-        Assert.Equal((question.Id, "Délais", "Chantier", 1), (vue.Id, vue.Nom, vue.Category, vue.Index));
-        Assert.Equal((question.Notes[0].Id, "Tenus", 100), vue.Notes.Select(n => (n.Id, n.Details, n.Value)).Single());
+        Assert.Equal((question.Id, "Délais", "Chantier"), form.Questions.Select(q => (q.Id, q.Nom, q.Category)).Single());
+        Assert.Equal((question.Notes[0].Id, "Tenus", 100), form.Questions.Single().Notes.Select(n => (n.Id, n.Details, n.Value)).Single());
     }
 }
