@@ -6,6 +6,8 @@ using Dravotra.CreSus.Core.Models.Models.Entities.PVRecette;
 using Dravotra.CreSus.Core.Models.Models.Enums;
 using Newtonsoft.Json;
 
+using static Dravotra.CreSus.Core.Models.Tests.Validation;
+
 namespace Dravotra.CreSus.Core.Models.Tests;
 
 public class AlertesTests
@@ -22,12 +24,6 @@ public class AlertesTests
         Nom = "Alerte", Objet = "Objet", Message = "Message", NoCondition = true, AllModels = true,
         TypeSenderInt = (int)EAlerteTypeSender.Mail, TypeCondition = typeCondition.FullName!, Roles = ["RManagerCreSus"],
     };
-
-    private static List<string> Erreurs(AlerteFormModel formulaire)
-    {
-        formulaire.TryValidate(out var resultats);
-        return resultats.Select(r => r.ErrorMessage!).ToList();
-    }
 
     [Fact]
     public void AlerteFormModel_reprend_l_alerte_et_TryValidate_signale_l_objet_vide()

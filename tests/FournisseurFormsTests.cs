@@ -11,6 +11,8 @@ using Dravotra.CreSus.Core.Models.Models.Entities.Documents;
 using Dravotra.CreSus.Core.Models.Models.Entities.Workflow;
 using Dravotra.CreSus.Core.Models.Models.Enums;
 
+using static Dravotra.CreSus.Core.Models.Tests.Validation;
+
 namespace Dravotra.CreSus.Core.Models.Tests;
 
 public class FournisseurFormsTests
@@ -34,12 +36,6 @@ public class FournisseurFormsTests
         Contact = new Contact { Nom = nom, Prenom = "Paul", Fonction = "Gérant", Email = "paul@elec.fr", Telephone = "0600", Signataire = signataire },
         ContactDocument = contactDocument, Deleted = supprime,
     };
-
-    private static IEnumerable<string?> Erreurs(IValidable validable)
-    {
-        validable.TryValidate(out var resultats);
-        return resultats.Select(r => r.ErrorMessage);
-    }
 
     [Theory]
     [InlineData(false, EStatutEtablissement.Ouvert, "agence-1", "Elec Services", true, true)]

@@ -6,6 +6,8 @@ using Dravotra.CreSus.Core.Models.Models.Entities;
 using Dravotra.CreSus.Core.Models.Models.Entities.PVRecette;
 using Dravotra.CreSus.Core.Models.Models.Enums;
 
+using static Dravotra.CreSus.Core.Models.Tests.Validation;
+
 namespace Dravotra.CreSus.Core.Models.Tests;
 
 public class PvRecetteTests
@@ -34,12 +36,6 @@ public class PvRecetteTests
         form.InitForm.TypePV = ETypePVRecette.PARTIEL;
         form.InitForm.Commandes[0].Montant = montant;
         return form;
-    }
-
-    private static List<string?> Erreurs(IValidable validable)
-    {
-        validable.TryValidate(out var resultats);
-        return resultats.Select(r => r.ErrorMessage).ToList();
     }
 
     [Fact]
