@@ -133,7 +133,7 @@ public class AlertesTests
 
         var specification = new GestionAlerteFilterData { Agences = ["AG1"], OrderedBy = "Intitule desc" }.GetSpecification();
 
-        var noms = alertes.AsQueryable().Where(specification.Criteria!).OrderByDescending(specification.OrderByExpression!).Select(a => a.Nom).ToList();
+        var noms = Liste.Appliquer(alertes, specification).Select(a => a.Nom).ToList();
         Assert.True(specification.IsDescending);
         Assert.Equal(["Gamma", "Beta", "Alpha"], noms);
     }

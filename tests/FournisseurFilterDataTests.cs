@@ -48,9 +48,7 @@ public class FournisseurFilterDataTests
         var filter = new FournisseurFilterData { SousFamillePrincipales = [sousFamille.Id], OrderedBy = "RaisonSociale" };
         var specification = filter.GetSpecification();
 
-        var noms = fournisseurs.AsQueryable().Where(specification.Criteria!)
-            .OrderBy(specification.OrderByExpression!).Select(e => e.Nom).ToList();
-        Assert.Equal(["Alpha Elec", "Zeta Elec"], noms);
+        Assert.Equal(["Alpha Elec", "Zeta Elec"], Noms(fournisseurs, specification));
     }
 
     [Fact]

@@ -55,10 +55,7 @@ public class WorkflowTests
     };
 
     private static List<int?> Numeros(IEnumerable<AbstractWorkflow> workflows, WorkflowFilterData filter)
-    {
-        var specification = filter.GetSpecification();
-        return workflows.AsQueryable().Where(specification.Criteria!).OrderBy(specification.OrderByExpression!).Select(w => w.Numero).ToList();
-    }
+        => Liste.Appliquer(workflows, filter.GetSpecification()).Select(w => w.Numero).ToList();
 
     [Theory]
     [InlineData(AffichageWorkflow.MonWorkflow, new[] { 1, 5 })]
