@@ -33,7 +33,7 @@ public class AlertesTests
         var utilisateur = new Utilisateur { Nom = "Durand", Prenom = "Léa", Email = "lea@societe.fr" };
         alerte.AlerteUserLinks.Add(new AlerteUserLink { Utilisateur = utilisateur, UtilisateurId = utilisateur.Id });
 
-        var formulaire = new AlerteFormModel(alerte) { NoCondition = true };
+        var formulaire = new AlerteFormModel(alerte);
         Assert.Empty(Erreurs(formulaire));
 
         Assert.Equal("a@societe.fr;b@societe.fr", formulaire.OtherMail);
@@ -126,14 +126,15 @@ public class AlertesTests
             Alerte(condition, "Beta"), Alerte(condition, "Alpha"), Alerte(condition, "Gamma"),
             Alerte(condition, "Supprimée"), Alerte(condition, "Fille"), Alerte(condition, "Autre agence"),
         ];
-        alertes[0].AgencesFilter = "AG1";
+        alertes[0].AgencesFilter = "AG0,AG1";
+        alertes[1].Condition = null!;
         alertes[3].Deleted = true;
         alertes[4].AlerteMereId = alertes[0].Id;
-        alertes[5].AgencesFilter = "AG2";
+        alertes[5].AgencesFilter = "AG2,AG12";
 
         var specification = new GestionAlerteFilterData { Agences = ["AG1"], OrderedBy = "Intitule desc" }.GetSpecification();
 
-        var noms = Liste.Appliquer(alertes, specification).Select(a => a.Nom).ToList();
+        var noms = Liste.Appliquer(alertes, specification).Select(a => new AlerteViewModel(a).Intitule).ToList();
         Assert.True(specification.IsDescending);
         Assert.Equal(["Gamma", "Beta", "Alpha"], noms);
     }

@@ -134,5 +134,8 @@ public class FournisseurFilterDataTests
 
         Assert.Equal(["Libre", "Membre Nord"], vues.Select(v => v.RaisonSocial));
         Assert.Equal(("GN", EStatutEtablissement.EnCours), (vues[1].CodeGroupe, vues[1].Statut));
+
+        filter = new GroupeFournisseurFilterData { Siren = " m ", RaisonSociale = "SUD" };
+        Assert.Equal(["Membre Sud"], fournisseurs.AsQueryable().Where(filter.GetSpecification().Criteria!).Select(e => e.Nom));
     }
 }

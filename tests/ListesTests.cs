@@ -72,8 +72,11 @@ public class ListesTests
     public void PvRecette_recherche_multicritere_remplace_les_filtres_de_champ()
     {
         var lignes = new[] { Ligne(1, ETypePVRecette.TOTALE_UNIQUE, 100), Ligne(2, ETypePVRecette.TOTALE_MULTIPLE, 300) };
+        lignes[1].PvRecette!.Createur = new Utilisateur { Nom = "Dupont", Prenom = "Jean" };
         var filter = new PvRecetteFilterData { Multicritere = " pv - bu1 - 2", Receptions = [ETypePVRecette.TOTALE_UNIQUE], OrderedBy = "FormatedNumero" };
 
+        Assert.Equal([2], Liste.Appliquer(lignes, filter.GetSpecification()).Select(l => l.PvRecette!.Numero));
+        filter.Multicritere = "Dupont Jean";
         Assert.Equal([2], Liste.Appliquer(lignes, filter.GetSpecification()).Select(l => l.PvRecette!.Numero));
     }
 

@@ -25,6 +25,7 @@ public class WorkflowTests
         Nom = "Alpha Elec",
         Siren = "123456789",
         Nic = "00012",
+        NumOperis = "op-4521",
         SousFamille = new SousFamille { Nom = "Courant faible", Famille = new Famille { Nom = "Electricité", TypeFournisseur = new TypeFournisseur { Code = "ST" } } },
     };
 
@@ -62,7 +63,8 @@ public class WorkflowTests
     [InlineData(AffichageWorkflow.NMoinsUn, new[] { 2 })]
     [InlineData(AffichageWorkflow.Historique, new[] { 4 })]
     [InlineData(AffichageWorkflow.MesDemandes, new[] { 3 })]
-    public void GetSpecification_garde_les_workflows_de_la_liste_affichee(AffichageWorkflow affichage, int[] attendus)
+    [InlineData(AffichageWorkflow.MonWorkflow, new[] { 1, 5 }, " OP-4521")]
+    public void GetSpecification_garde_les_workflows_de_la_liste_affichee(AffichageWorkflow affichage, int[] attendus, string? numOperis = null)
     {
         const EStatutWorkflow AValider = EStatutWorkflow.AValider, Validee = EStatutWorkflow.Validee;
         var demande = Workflow<WorkflowFournisseur>(3, AValider, (EWorkflowValidation.Fournisseur_niveau1, AValider, user.Id));
@@ -77,7 +79,10 @@ public class WorkflowTests
             Workflow<WorkflowFournisseur>(6, Validee, (EWorkflowValidation.Fournisseur_niveau1, Validee, "autre"), (EWorkflowValidation.Fournisseur_niveau2, Validee, "autre")),
         ];
 
-        Assert.Equal(attendus.Cast<int?>(), Numeros(workflows, Filter(affichage, Approvisionneur)));
+        var filter = Filter(affichage, Approvisionneur);
+        filter.UserFilter.NumOperis = numOperis!;
+
+        Assert.Equal(attendus.Cast<int?>(), Numeros(workflows, filter));
     }
 
     [Fact]

@@ -84,6 +84,9 @@ public class AlerteViewModel
                 Destinataires = "Email renseigné dans le PV de recette, l'émetteur du PV de recette et les managers des tableaux de bords du pv de recette";
                 DestinatairesToolTip = "Email renseigné dans le PV de recette, l'émetteur du PV de recette et les managers des tableaux de bords du pv de recette";
                 break;
+            case null:
+                Condition = "";
+                break;
             default:
                 throw new NotSupportedException("Type d'alerte non géré.");
         }

@@ -72,7 +72,7 @@ public class GestionAlerteFilterData : ADataGridFilterData, IFilterData<Entities
         List<Expression<Func<Entities.Alerte, bool>>> criteria = new();
         foreach (string agence in Agences)
         {
-            criteria.Add(a => a.AgencesFilter == agence || a.AgencesFilter == null);
+            criteria.Add(a => ("," + a.AgencesFilter + ",").Contains("," + agence + ",") || a.AgencesFilter == null);
         }
         return LinQUtils.CombineWithOr(criteria.ToArray());
 

@@ -191,7 +191,7 @@ public class PvRecetteFilterData : ADataGridFilterData, IActiviteFilterData, IFi
 		if (string.IsNullOrEmpty(Multicritere)) return null;
 		return p => p.Commande.Numero.ToLower().Contains(Multicritere.ToLower().Trim())
 		|| ("PV - " + p.PvRecette.NumBu + " - " + p.PvRecette.Numero).ToLower().Contains(Multicritere.ToLower().Trim())
-		|| (p.PvRecette.Createur.Nom + "" + p.PvRecette.Createur.Prenom).ToLower().Contains(Multicritere.ToLower().Trim())
+		|| (p.PvRecette.Createur.Nom + " " + p.PvRecette.Createur.Prenom).ToLower().Contains(Multicritere.ToLower().Trim())
 		|| p.Montant.ToString().ToLower().Contains(Multicritere.ToLower().Trim())
 		|| p.PvRecette.Etablissement.Nom.ToLower().Contains(Multicritere.ToLower().Trim())
 		|| (p.PvRecette.Etablissement.Siren + p.PvRecette.Etablissement.Nic).ToLower().Contains(Multicritere.ToLower().Trim())

@@ -184,7 +184,7 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
 
         if (!string.IsNullOrWhiteSpace(UserFilter.NumOperis))
         {
-            criterias.Add(w => w.Fournisseur.NumOperis.ToLower().Trim().Contains(UserFilter.NumOperis));
+            criterias.Add(w => w.Fournisseur.NumOperis.ToLower().Trim().Contains(UserFilter.NumOperis.ToLower().Trim()));
         }
 
         if (UserFilter.Agences != null && UserFilter.Agences.Any())

@@ -41,6 +41,8 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.Fournisseurs.Groupes
             var specs = new Specification<EntityEtb>();
             specs.Criteria = e =>
             e.Principal &&
+            (string.IsNullOrWhiteSpace(Siren) || e.Siren.ToLower().Trim().Contains(Siren.Trim().ToLower())) &&
+            (string.IsNullOrWhiteSpace(RaisonSociale) || e.Nom.ToLower().Trim().Contains(RaisonSociale.Trim().ToLower())) &&
                     (
                     (
                         (string.IsNullOrWhiteSpace(e.NomGroupe) && string.IsNullOrWhiteSpace(e.CodeGroupe)) &&

@@ -258,6 +258,7 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.Alertes {
 			AllModels = a.AllTypeFournisseur;
 			Repetition = a.AlerteFilles.Any();
 			this.TypeSenderInt = (int)a.TypeSender;
+			NoCondition = a.Condition == null;
 
 			if(a.Condition is ConditionChangementStatutFournisseur) {
 				ConditionChangementStatutFournisseur c = (ConditionChangementStatutFournisseur)a.Condition;
