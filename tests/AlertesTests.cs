@@ -182,7 +182,7 @@ public class AlertesTests
 
         Assert.Equal(["Société Alpha"], ContextBotConditionChangementStatutFournisseur.GetSharpDatas([alpha])["#listefournisseurs"]);
         Assert.Equal(["12 - Société Alpha"], ContextBotConditionChangementStatutContratSousTraitance.GetSharpDatas([new ContratSousTraitance { Numero = 12, Etablissement = alpha }])["#listecontrats"]);
-        Assert.Equal(["Société Alpha, n°PV - 04654 - 1, en date du 27/03/2024, réalisé par Doe John"], ContextBotConditionEvaluation.GetSharpDatas([pv])["#listePVfournisseurs"]);
+        Assert.Equal([$"Société Alpha, n°PV - 04654 - 1, en date du {new DateTime(2024, 3, 27):dd/MM/yyyy}, réalisé par Doe John"], ContextBotConditionEvaluation.GetSharpDatas([pv])["#listePVfournisseurs"]);
         var donneesPv = ContextBotConditionCreationPvRecette.GetSharpDatas(pv);
         Assert.Equal(["CD0475"], donneesPv["#commandes"]);
         Assert.Equal(["Doe John"], donneesPv["#createur"]);

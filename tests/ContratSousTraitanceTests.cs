@@ -103,7 +103,7 @@ public class ContratSousTraitanceTests
 
         var vue = new ContratSousTraitanceViewModel(contrat);
 
-        Assert.Equal(("CST-BU01-12", "", 1500d, "20/03/2025"), (vue.Numero, vue.NumAvenant, vue.Montant, vue.DateGeneration));
+        Assert.Equal(("CST-BU01-12", "", 1500d, $"{new DateTime(2025, 3, 20):dd/MM/yyyy}"), (vue.Numero, vue.NumAvenant, vue.Montant, vue.DateGeneration));
         Assert.Equal(("Elec Services - 12345678900012", "Martin Alice"), (vue.RaisonSociale, vue.Demandeur));
         Assert.Equal((true, EStatutReceptionCST.Aucune, true, true), (vue.CommandeMultiples, vue.StatutReception, vue.CanCreateAvenant, vue.CanCreatePVR));
         Assert.Equal([("PV - BU01 - 1", 200d), ("PV - BU01 - 2", 300d)], vue.InfoPVRCommandes.Select(i => (i.Nom, i.Montant)));
@@ -137,7 +137,7 @@ public class ContratSousTraitanceTests
         var info = new ExportCSTInfoComplMapper().Mapper.Compile()(Tdb);
 
         Assert.Equal(("Elec Est - 12345678900020", "Mairie de Lyon", "Contrat cadre", "Martin Alice"), (ligne.Etablissement, ligne.Client, ligne.ContratClient, ligne.Demandeur));
-        Assert.Equal(("01/04/2025", "30/06/2025", "01/03/2025"), (ligne.DateDebut, ligne.DateFin, ligne.DateEditionDevis));
+        Assert.Equal(($"{new DateTime(2025, 4, 1):dd/MM/yyyy}", $"{new DateTime(2025, 6, 30):dd/MM/yyyy}", $"{new DateTime(2025, 3, 1):dd/MM/yyyy}"), (ligne.DateDebut, ligne.DateFin, ligne.DateEditionDevis));
         Assert.Equal(("Travaux", "1 % par jour", "Virement", "20 %", "30 jours"), (ligne.NaturePrestation, ligne.PenalitesRetard, ligne.ModePaiement, ligne.TVAApplicable, ligne.TypePaiement));
         Assert.Equal(("LYO", "agence-1", "TDB Lyon Est", "tdb-1"), (info.AgenceName, info.AgenceId, info.TdbName, info.TdbId));
     }

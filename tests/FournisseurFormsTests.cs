@@ -125,7 +125,7 @@ public class FournisseurFormsTests
             ],
         };
 
-        Assert.Equal("Document Urssaf : refusé\nIllisible\nDocument Kbis : validé\nDate de validité : 31/01/2026\n", liste.BuildCommentaireValidation());
+        Assert.Equal($"Document Urssaf : refusé\nIllisible\nDocument Kbis : validé\nDate de validité : {new DateTime(2026, 1, 31):dd/MM/yyyy}\n", liste.BuildCommentaireValidation());
     }
 
     [Theory]
@@ -175,10 +175,10 @@ public class FournisseurFormsTests
 
         var lignes = ExportExcelFournisseurMapper.Build(fournisseur).ToList();
 
-        Assert.Equal([("Kbis", "31/01/2026", "01/02/2025", "Validé"), ("RIB", "", "", "Manquant")],
+        Assert.Equal([("Kbis", $"{new DateTime(2026, 1, 31):dd/MM/yyyy}", $"{new DateTime(2025, 2, 1):dd/MM/yyyy}", "Validé"), ("RIB", "", "", "Manquant")],
             lignes.Select(l => (l.NomDocument, l.DateValiditeDocument, l.DateChargementDocument, l.EtatDocument)));
         var ligne = lignes[0];
-        Assert.Equal(("oui", "10000.46", "Ouvert", "Demande effectué"), (ligne.EtablissementPrincipal, ligne.CapitalSocial, ligne.Statut, ligne.EtatDemandeDocument));
+        Assert.Equal(("oui", 10000.46.ToString(), "Ouvert", "Demande effectué"), (ligne.EtablissementPrincipal, ligne.CapitalSocial, ligne.Statut, ligne.EtatDemandeDocument));
         Assert.Equal(("Durand Paul/Gérant/paul@elec.fr/0600", "Petit Paul/Gérant/paul@elec.fr/0600"), (ligne.Signataire!.Trim(), ligne.ContactDocument!.Trim()));
     }
 

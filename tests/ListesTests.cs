@@ -64,7 +64,7 @@ public class ListesTests
 
         Assert.Equal(["PV - BU1 - 3", "PV - BU1 - 1"], vues.Select(v => v.FormatedNumero));
         var vue = vues[0];
-        Assert.Equal(("C3", "03/03/2025", "Martin Léa", "Partielle", 200d), (vue.Commande, vue.DatePv, vue.Emetteur, vue.Reception, vue.Montant));
+        Assert.Equal(("C3", $"{new DateTime(2025, 3, 3):dd/MM/yyyy}", "Martin Léa", "Partielle", 200d), (vue.Commande, vue.DatePv, vue.Emetteur, vue.Reception, vue.Montant));
         Assert.Equal(("Fournisseur 3 - 12345678900003", "12345678900003", "OP3", "EP3"), (vue.RaisonSociale, vue.Siret, vue.NumOperis, vue.NumEproc));
     }
 
