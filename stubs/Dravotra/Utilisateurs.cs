@@ -46,7 +46,6 @@ namespace Dravotra.Utilisateurs.Models.Roles
         /// <summary>Nouvelle instance du rôle dont le nom d'identité est donné, attachée à la ressource.</summary>
         public static AbstractDravotraRole MakeRole(string identityName, string? resourceValueIdentity)
         {
-            ArgumentNullException.ThrowIfNull(identityName);
             if (!KnownRoles.Value.TryGetValue(identityName, out Type? type))
                 throw new ArgumentException($"Aucun rôle Dravotra connu pour « {identityName} ».", nameof(identityName));
 

@@ -78,12 +78,7 @@ namespace Humbaba.Authorization.Services
         /// <summary>Instancie le type de rôle (constructeur sans paramètre) et l'attache à la ressource.</summary>
         public Task<Role> MakeRole(Type roleType, string? resourceValueIdentity)
         {
-            ArgumentNullException.ThrowIfNull(roleType);
-            if (roleType.IsAbstract || !typeof(Role).IsAssignableFrom(roleType))
-                throw new ArgumentException($"{roleType.FullName} n'est pas un rôle concret.", nameof(roleType));
-
-            var role = (Role)(Activator.CreateInstance(roleType)
-                ?? throw new InvalidOperationException($"{roleType.FullName} n'a pu être instancié."));
+            var role = (Role)Activator.CreateInstance(roleType)!;
             role.ResourceValueIdentity = resourceValueIdentity;
             return Task.FromResult(role);
         }

@@ -15,14 +15,12 @@ namespace Hydra.Enum.Extents
         /// </summary>
         public static string GetDescription(this System.Enum value)
         {
-            ArgumentNullException.ThrowIfNull(value);
             return value.GetAttribute<DescriptionAttribute>()?.Description ?? value.ToString();
         }
 
         /// <summary>Attribut <typeparamref name="TAttribute"/> porté par le membre de la valeur, ou null.</summary>
         public static TAttribute? GetAttribute<TAttribute>(this System.Enum value) where TAttribute : Attribute
         {
-            ArgumentNullException.ThrowIfNull(value);
             FieldInfo? field = value.GetType().GetField(value.ToString(), BindingFlags.Public | BindingFlags.Static);
             return field?.GetCustomAttribute<TAttribute>(inherit: false);
         }

@@ -9,15 +9,13 @@ namespace Hydra.LinQ
     {
         /// <summary>
         /// Combine les prédicats par ET logique (AndAlso) en une seule lambda à paramètre unique,
-        /// traduisible par un fournisseur LINQ et compilable. Les éléments null sont ignorés ;
-        /// sans prédicat, le résultat est « toujours vrai ».
+        /// traduisible par un fournisseur LINQ et compilable ; sans prédicat, le résultat est « toujours vrai ».
         /// </summary>
         public static Expression<Func<T, bool>> CombineWithAnd<T>(this Expression<Func<T, bool>>[] expressions)
             => Combine(expressions, Expression.AndAlso, neutral: true);
 
         /// <summary>
-        /// Combine les prédicats par OU logique (OrElse). Les éléments null sont ignorés ;
-        /// sans prédicat, le résultat est « toujours faux ».
+        /// Combine les prédicats par OU logique (OrElse) ; sans prédicat, le résultat est « toujours faux ».
         /// </summary>
         public static Expression<Func<T, bool>> CombineWithOr<T>(this Expression<Func<T, bool>>[] expressions)
             => Combine(expressions, Expression.OrElse, neutral: false);
@@ -25,18 +23,16 @@ namespace Hydra.LinQ
         private static Expression<Func<T, bool>> Combine<T>(Expression<Func<T, bool>>[] expressions,
             Func<Expression, Expression, BinaryExpression> join, bool neutral)
         {
-            ArgumentNullException.ThrowIfNull(expressions);
-            var parts = expressions.Where(e => e is not null).ToList();
-            if (parts.Count == 0)
+            if (expressions.Length == 0)
             {
                 var any = Expression.Parameter(typeof(T), "x");
                 return Expression.Lambda<Func<T, bool>>(Expression.Constant(neutral), any);
             }
 
             // Paramètre commun : celui du premier prédicat ; les autres corps y sont rebranchés.
-            ParameterExpression parameter = parts[0].Parameters[0];
-            Expression body = parts[0].Body;
-            foreach (var part in parts.Skip(1))
+            ParameterExpression parameter = expressions[0].Parameters[0];
+            Expression body = expressions[0].Body;
+            foreach (var part in expressions.Skip(1))
             {
                 Expression rebound = new ParameterRebinder(part.Parameters[0], parameter).Visit(part.Body);
                 body = join(body, rebound);

@@ -36,18 +36,15 @@ namespace Nabu.Data.Querying
         /// <summary>Fixe le tri principal (remplace un tri précédent et ses tris secondaires).</summary>
         public Specification<T> OrderBy(Expression<Func<T, object>> orderBy, bool descending)
         {
-            OrderByExpression = orderBy ?? throw new ArgumentNullException(nameof(orderBy));
+            OrderByExpression = orderBy;
             IsDescending = descending;
             _thenBys.Clear();
             return this;
         }
 
-        /// <summary>Ajoute un tri secondaire ; exige un tri principal.</summary>
+        /// <summary>Ajoute un tri secondaire.</summary>
         public Specification<T> ThenBy(Expression<Func<T, object>> thenBy, bool descending)
         {
-            ArgumentNullException.ThrowIfNull(thenBy);
-            if (OrderByExpression is null)
-                throw new InvalidOperationException("ThenBy exige un OrderBy préalable.");
             _thenBys.Add((thenBy, descending));
             return this;
         }
@@ -107,7 +104,6 @@ namespace Nabu.Data.Querying
         /// <summary>Lit « x => x.A.B » en « A.B » (les conversions de type sont ignorées).</summary>
         public static string Of(LambdaExpression navigation)
         {
-            ArgumentNullException.ThrowIfNull(navigation);
             var names = new Stack<string>();
             Expression? node = navigation.Body;
             while (true)
