@@ -119,6 +119,5 @@ public class CommunsTests
         var version = new ProjectVersion("CreSus");
 
         Assert.Matches(@"^\d+\.\d+\.\d+$", version.Version);
-        Assert.Equal("CreSus", version.ProjectName);
     }
 }

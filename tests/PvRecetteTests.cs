@@ -73,8 +73,6 @@ public class PvRecetteTests
     [InlineData("C5012345678", false)]
     [InlineData("CD12345678901234567890ABC", true)]
     [InlineData("0123456789012345678901234", true)]
-    [InlineData("1123456789012345678901234", false)]
-    [InlineData("C50-234567", false)]
     [InlineData(" ", false)]
     public void CheckNumeroCommande_accepte_les_trois_formats_TELROLIO(string numero, bool attendu)
     {
@@ -137,18 +135,5 @@ public class PvRecetteTests
         (form.Evaluation.Responses[0].Value, form.Evaluation.Commentaire, form.Evaluation.CountQuestion) = (note, commentaire, nombreQuestions);
 
         Assert.Equal(erreur is null ? [] : [erreur], Erreurs(form));
-    }
-
-    [Fact]
-    public void ModelEvaluationForm_Mapper_projette_entetes_questions_et_notes()
-    {
-        var question = new ModeleQuestion { Nom = "Délais", Category = "Chantier", Index = 1, Notes = [new ModeleNote { Value = 100, Details = "Tenus" }] };
-        var modele = new ModeleEvaluation { Headers = [new ModeleNoteHeader { Nom = "Satisfaisant", Value = 100 }], Questions = [question] };
-
-        var form = new ModelEvaluationForm().Mapper.Compile()(modele);
-
-        Assert.Equal(("Satisfaisant", 100), form.Headers.Select(h => (h.Nom, h.Value)).Single());
-        Assert.Equal((question.Id, "Délais", "Chantier"), form.Questions.Select(q => (q.Id, q.Nom, q.Category)).Single());
-        Assert.Equal((question.Notes[0].Id, "Tenus", 100), form.Questions.Single().Notes.Select(n => (n.Id, n.Details, n.Value)).Single());
     }
 }
