@@ -44,8 +44,15 @@ namespace Dravotra.CreSus.Core.Models.Models.Entities
         /// Représente le seuil de l'utilisateur
         /// </summary>
         public double? Seuil { get; set; }
+
+        /// <summary>
+        /// Représente le service de l'utilisateur
+        /// </summary>
         public string? ServiceId { get; set; }
-        // Identifiants des tableaux de bord de l'utilisateur, en JSON
+
+        /// <summary>
+        /// Représente les identifiants des tableaux de bord de l'utilisateur, en JSON
+        /// </summary>
         public string? TableauDeBordJson { get; set; }
 
         /// <summary>
