@@ -1,6 +1,4 @@
-using Dravotra.CreSus.Core.Models.Extentions;
 using Dravotra.CreSus.Core.Models.Helpers;
-using Dravotra.CreSus.Core.Models.Models;
 using Dravotra.CreSus.Core.Models.Models.Api.PvRecette;
 using Dravotra.CreSus.Core.Models.Models.Entities;
 using Dravotra.CreSus.Core.Models.Models.Entities.PVRecette;
