@@ -44,6 +44,25 @@ public class CommunsTests
         Assert.Equal(["Raison sociale manquante", "Raison sociale manquante"], erreurs.Select(e => e.ErrorMessage));
     }
 
+    // Formulaire qui porte une règle de plage et un sous-objet déclaré du type IValidable
+    private class Envoi : IValidable
+    {
+        [System.ComponentModel.DataAnnotations.Range(1, 10, ErrorMessage = "Quantité hors limites")]
+        public int Quantite { get; set; } = 1;
+        [RequiredSubObject]
+        public IValidable Fournisseur { get; set; } = DonneesFournisseur("Alpha");
+    }
+
+    [Fact]
+    public void TryValidate_applique_toutes_les_regles_et_valide_le_sous_objet_declare_IValidable()
+    {
+        Assert.True(new Envoi().TryValidate(out _));
+        new Envoi { Quantite = 0 }.TryValidate(out var erreurs);
+        Assert.Equal(["Quantité hors limites"], erreurs.Select(e => e.ErrorMessage));
+        new Envoi { Fournisseur = DonneesFournisseur(null) }.TryValidate(out erreurs);
+        Assert.Equal(["Raison sociale manquante"], erreurs.Select(e => e.ErrorMessage));
+    }
+
     [Fact]
     public void ExportGLXFormModel_refuse_une_periode_inversee_et_l_absence_d_agence()
     {

@@ -14,7 +14,7 @@ public static class ValidatorExtensions
         validationContext ??= new ValidationContext(validable);
         validationResults = [];
         // on passe d'abord les atritquebasic en attendant de s'ocuper d'object enfant 
-        bool validation = Validator.TryValidateObject(validable, validationContext, validationResults);
+        bool validation = Validator.TryValidateObject(validable, validationContext, validationResults, true);
         foreach (var property in validable.GetType().GetProperties().Where(p => p.GetCustomAttributes<RequiredSubObjectAttribute>().Any()))
         {
             // si la property est une liste on vérifie la liste avec le validator d'objet enfant
@@ -29,7 +29,7 @@ public static class ValidatorExtensions
                 }
             }
             // si la property est une interface on vérifie l'interface avec le validator de l'enfant
-            else if (property.PropertyType.GetInterfaces().Contains(typeof(IValidable)))
+            else if (typeof(IValidable).IsAssignableFrom(property.PropertyType))
             {
                 var childValidable = (IValidable)property.GetValue(validable)!;
                 // nécéssiter de créer un validationContext spécifique pour chaque enfant

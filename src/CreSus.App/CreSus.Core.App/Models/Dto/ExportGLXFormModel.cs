@@ -7,6 +7,7 @@ namespace Dravotra.CreSus.Core.Models.Models.Dto
     public class ExportGLXFormModel : IValidable
     {
         [Required(ErrorMessage = "Au moins une agence doit être sélectionné")]
+        [MinLength(1, ErrorMessage = "Au moins une agence doit être sélectionné")]
         public IEnumerable<string> AgenceIds { get; set; }
         [Required(ErrorMessage = "Le début de la période ne peut pas être supérieur à la fin")]
         public bool? ControlPeriode => End < Start ? null : true;
