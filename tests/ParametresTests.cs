@@ -27,8 +27,9 @@ public class ParametresTests
     public async Task Mapper_GetEntity_et_EntityUpdater_reportent_les_champs_edites()
     {
         await Verifie(new Famille { Code = "EL", Nom = "Electricité", IdTypeFournisseur = "t1" }, f => (f.Code, f.Nom, f.IdTypeFournisseur));
-        // champ complémentaire : pas d'ajout par la liste, seuls « Obligatoire » et le type de document s'enregistrent
-        await Verifie(new ChampComplementaireDocument { Obligatoire = true, IdTypeDocument = "td1" }, c => (c.Obligatoire, c.IdTypeDocument), creation: false);
+        // champ complémentaire : pas d'ajout par la liste, ses champs édités s'enregistrent
+        await Verifie(new ChampComplementaireDocument { Description = "N° TVA", Hashtag = "#tva", Obligatoire = true, IdTypeDocument = "td1" },
+            c => (c.Description, c.Hashtag, c.Obligatoire, c.IdTypeDocument), creation: false);
         await Assert.ThrowsAsync<NotSupportedException>(() => new ChampComplementaireDocument().GetEntity());
     }
 }

@@ -41,6 +41,8 @@ public class ChampComplementaireDocument : AbstractParametrableSimpleEntity<Cham
 
     public override void EntityUpdater(ChampComplementaireDocument entity)
     {
+        entity.Description = Description;
+        entity.Hashtag = Hashtag;
         entity.Obligatoire = Obligatoire;
         entity.IdTypeDocument = IdTypeDocument;
     }
