@@ -54,6 +54,17 @@ public class FournisseurFormsTests
     }
 
     [Fact]
+    public void FournisseurViewModel_d_un_fournisseur_sans_sous_famille()
+    {
+        var fournisseur = Fournisseur();
+        fournisseur.SousFamille = null;
+
+        var vue = new FournisseurViewModel(fournisseur, hasCodeGroupe: false);
+
+        Assert.Equal((true, null, false), (vue.IsEmptySousFamille, vue.Famille, vue.CommandeMultiples));
+    }
+
+    [Fact]
     public void FournisseurFormModel_valide_les_donnees_du_fournisseur()
     {
         var fournisseur = Fournisseur();

@@ -16,12 +16,12 @@ public class FournisseurViewModel
     {
         Id = etablissement.Id;
         IdAgence = etablissement.Agence;
-        Famille = etablissement.SousFamille.Famille.GetDisplayName();
+        Famille = etablissement.SousFamille?.Famille.GetDisplayName();
         Groupe = etablissement.CodeGroupe;
         IsGroupLead = etablissement.IsGroupLead;
-        SousFamille = etablissement.SousFamille.GetDisplayName();
-        Type = etablissement.SousFamille.Famille.TypeFournisseur.GetDisplayName();
-        CommandeMultiples = etablissement.SousFamille.Famille.TypeFournisseur.CmdMultiple;
+        SousFamille = etablissement.SousFamille?.GetDisplayName();
+        Type = etablissement.SousFamille?.Famille.TypeFournisseur.GetDisplayName();
+        CommandeMultiples = etablissement.SousFamille?.Famille.TypeFournisseur.CmdMultiple ?? false;
         Statut = etablissement.Statut;
         IsEmptySousFamille = etablissement.SousFamille?.Deleted ?? true;
         DocumentState = etablissement.DocumentState;
