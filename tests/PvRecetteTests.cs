@@ -102,6 +102,32 @@ public class PvRecetteTests
         else Assert.StartsWith(erreur, Assert.Single(erreurs));
     }
 
+    [Fact]
+    public void InitialisationPvRecetteForm_partielle_sans_commande_se_valide()
+    {
+        Assert.Empty(Erreurs(new InitialisationPvRecetteForm { TypePV = ETypePVRecette.PARTIEL }));
+    }
+
+    [Fact]
+    public void PvRecetteForm_controle_chaque_commande_avec_son_propre_deja_receptionne()
+    {
+        static Commande Commande(string numero, double total, double recu)
+        {
+            var commande = new Commande { Numero = numero, MontantTotal = total };
+            commande.PvRecetteCommandeLinks.Add(new PvRecetteCommandeLink { Commande = commande, Montant = recu });
+            return commande;
+        }
+        Commande[] commandes = [Commande("C501234567", 1000, 400), Commande("C507654321", 500, 450)];
+        var initForm = new InitialisationPvRecetteForm { TypePV = ETypePVRecette.TOTALE_MULTIPLE, Commandes = [new() { Numero = "C501234567" }, new() { Numero = "C507654321" }] };
+        var form = new PvRecetteForm(initForm, commandes);
+        const string erreur = "Le montant receptionné ne peut pas être supérieur au montant total de la commande.";
+
+        (form.InitForm.Commandes[0].Montant, form.InitForm.Commandes[1].Montant) = (600, 50);
+        Assert.DoesNotContain(erreur, Erreurs(form));
+        form.InitForm.Commandes[1].Montant = 51;
+        Assert.Contains(erreur, Erreurs(form));
+    }
+
     [Theory]
     [InlineData(600.005d, null)]
     [InlineData(601d, "Le montant receptionné ne peut pas être supérieur au montant total de la commande.")]

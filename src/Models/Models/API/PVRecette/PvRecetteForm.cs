@@ -51,6 +51,8 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.PvRecette
         public string? Commentaire { get; set; }
         public string? IdentifiantUtilisateur { get; set; }
         public double? MontantDejaReceptionne { get; set; }
+        // Montant déjà réceptionné par numéro de commande
+        public Dictionary<string, double> MontantsDejaReceptionnes { get; set; } = new();
 
         public string? NumAffaire { get; set; }
         public string TypeId { get; set; } = "";
@@ -102,6 +104,7 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.PvRecette
         private PvRecetteForm(IEnumerable<PvRecetteCommandeLink> links)
         {
             MontantDejaReceptionne = links?.Sum(c => c.Montant) ?? 0.0;
+            MontantsDejaReceptionnes = links?.GroupBy(l => l.Commande?.Numero ?? "").ToDictionary(g => g.Key, g => g.Sum(l => l.Montant)) ?? new();
         }
 
         public PvRecetteForm(InitialisationPvRecetteForm initForm, IEnumerable<Commande> commandes) : this(commandes.SelectMany(c => c.PvRecetteCommandeLinks))
@@ -179,7 +182,7 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.PvRecette
 
         private bool? ControlCommandeMontantReception()
         {
-            return InitForm.Commandes.Any(commande => CommandesHelper.IsMoreAndNotAlmostEqual((commande.Montant + MontantDejaReceptionne) ?? 0.0, commande.MontantTotal ?? 0.0)) ? null : true;
+            return InitForm.Commandes.Any(commande => CommandesHelper.IsMoreAndNotAlmostEqual((commande.Montant ?? 0.0) + MontantsDejaReceptionnes.GetValueOrDefault(commande.Numero), commande.MontantTotal ?? 0.0)) ? null : true;
         }
         private bool? ControlUniciteEmail()
         {

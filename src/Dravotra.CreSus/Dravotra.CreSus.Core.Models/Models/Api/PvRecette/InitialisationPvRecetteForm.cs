@@ -86,7 +86,7 @@ public class InitialisationPvRecetteForm : IValidable
     {
         IEnumerable<string> listNumero = TypePV switch
         {
-            ETypePVRecette.TOTALE_UNIQUE or ETypePVRecette.PARTIEL => [Commandes[0].Numero],
+            ETypePVRecette.TOTALE_UNIQUE or ETypePVRecette.PARTIEL => Commandes.Take(1).Select(c => c.Numero),
             ETypePVRecette.TOTALE_MULTIPLE => Commandes.Select(c => c.Numero)
         };
 
