@@ -78,7 +78,7 @@ public class ContratSousTraitanceListesTests
     private static ContratSousTraitance Contrat(int numero, string agence, Utilisateur createur, EStatutContratSousTraitance statut = EStatutContratSousTraitance.Valide) => new()
     {
         Numero = numero, AgenceEntite = agence, Createur = createur, CreateurId = createur.Id, Statut = statut,
-        Etablissement = new Etablissement { Nom = $"Fournisseur {numero}" }, NumeroDeCommande = $"CMD{numero}",
+        Etablissement = new Etablissement { Nom = $"Fournisseur {numero}" }, NumeroDeCommande = $"CMD{numero}", NumAffaire = $"AF000{numero}",
     };
 
     private static List<int> Numeros(IEnumerable<ContratSousTraitance> contrats, Specification<ContratSousTraitance> specification)
@@ -123,7 +123,7 @@ public class ContratSousTraitanceListesTests
         var filter = new ContratSousTraitanceFilterData
         {
             Identifiant = "moi", OrderedBy = "Numero",
-            NumeroDeCommande = "CMD1", RaisonSociale = "fournisseur 1", Statuts = [EStatutContratSousTraitance.Valide],
+            NumeroDeCommande = "CMD1", RaisonSociale = "fournisseur 1", NumeroAffaire = "af0001", Statuts = [EStatutContratSousTraitance.Valide],
         };
         Assert.Equal([1], Numeros(contrats, filter.GetSpecification()));
 

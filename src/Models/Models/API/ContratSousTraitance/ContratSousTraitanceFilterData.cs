@@ -274,7 +274,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance c) => ("CST-" + c.NumeroBuAdresseDeFacturation + "-" + c.Numero).ToLower().Trim().Contains(NumeroAffaire.ToLower().Trim());
+		return (Entities.ContratSousTraitance c) => c.NumAffaire.ToLower().Trim().Contains(NumeroAffaire.ToLower().Trim());
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetNumeroDeCommandeExpression()
