@@ -41,7 +41,7 @@ namespace Dravotra.CreSus.Core.Models.Models.Entities
 
         public static Dictionary<string, string> Values = new()
         {
-            {"#listePVfournisseurs","Affiche : les informations des PV concernés (fournisseur, numéro de pv, date de réalisation des travaux, créateur)  r\nExemple de ligne: Société Beta, n° PV-04654-001, en date du 27/03/2024, réalisé par John Doe."
+            {"#listePVfournisseurs","Affiche : les informations des PV concernés (fournisseur, numéro de pv, date de réalisation des travaux, créateur)  \r\nExemple de ligne: Société Beta, n° PV-04654-001, en date du 27/03/2024, réalisé par John Doe."
 }
         };
     }

@@ -335,6 +335,7 @@ public class PvRecetteFilterData : ADataGridFilterData, IActiviteFilterData, IFi
 		Agences = [];
 		Emetteurs = [];
 		Services = [];
+		TableauDeBords = [];
 		Receptions = [];
 		ShowNotSend = false;
 	}
