@@ -57,10 +57,8 @@ public class CommunsTests
     public void TryValidate_applique_toutes_les_regles_et_valide_le_sous_objet_declare_IValidable()
     {
         Assert.True(new Envoi().TryValidate(out _));
-        new Envoi { Quantite = 0 }.TryValidate(out var erreurs);
-        Assert.Equal(["Quantité hors limites"], erreurs.Select(e => e.ErrorMessage));
-        new Envoi { Fournisseur = DonneesFournisseur(null) }.TryValidate(out erreurs);
-        Assert.Equal(["Raison sociale manquante"], erreurs.Select(e => e.ErrorMessage));
+        Assert.Equal(["Quantité hors limites"], Validation.Erreurs(new Envoi { Quantite = 0 }));
+        Assert.Equal(["Raison sociale manquante"], Validation.Erreurs(new Envoi { Fournisseur = DonneesFournisseur(null) }));
     }
 
     [Fact]
