@@ -85,16 +85,16 @@ public static class WorkflowHelper
     static public IEnumerable<EWorkflowValidation> GetEtapesHistorique(IEnumerable<ValidationEtapeRight> validationRights)
     {
         IEnumerable<EWorkflowValidation> validations = GetEtapes(validationRights);
-        List<ETypeWorkflow> validationsValide = [];
+        List<ETypeWorkflow> workflowsValides = [];
         foreach (var validation in validations)
         {
             var workFlowValides = WorkflowValidations.Where(p => p.Value.Contains(validation)).Select(p => p.Key);
 
-            validationsValide.AddRange(workFlowValides);
+            workflowsValides.AddRange(workFlowValides);
         }
 
         var allvalidations = new List<EWorkflowValidation>();
-        foreach (var work in validationsValide.Distinct())
+        foreach (var work in workflowsValides.Distinct())
             if (WorkflowValidations.TryGetValue(work, out var listValidations))
                 allvalidations.AddRange(listValidations);
 
