@@ -17,14 +17,14 @@ namespace Dravotra.CreSus.Core.Models.Models.Entities
             {
                 if (item.Key == "#listecontrats")
                 {
-                    data[item.Key] = GetFournisseurValues(contratSousTraitances);
+                    data[item.Key] = GetContratValues(contratSousTraitances);
                 }
             }
 
             return data;
         }
 
-        private static List<string> GetFournisseurValues(IEnumerable<ContratSousTraitance> contratSousTraitances)
+        private static List<string> GetContratValues(IEnumerable<ContratSousTraitance> contratSousTraitances)
         {
             if (contratSousTraitances == null)
             {
@@ -32,9 +32,9 @@ namespace Dravotra.CreSus.Core.Models.Models.Entities
             }
 
             List<string> value = new();
-            foreach (var etablissement in contratSousTraitances)
+            foreach (var contrat in contratSousTraitances)
             {
-                value.Add(etablissement.Numero + " - " + etablissement.Etablissement.Nom);
+                value.Add(contrat.Numero + " - " + contrat.Etablissement.Nom);
             }
             return value;
 

@@ -21,9 +21,9 @@ namespace Dravotra.CreSus.Core.Models.Models.FormDatas
             Prenom = utilisateur.Prenom;
             Seuil = utilisateur.Seuil;
             Agence = utilisateur.Agence;
-            IEnumerable<string> sites = string.IsNullOrEmpty(utilisateur.TableauDeBordJson) ?
+            IEnumerable<string> tableauxDeBord = string.IsNullOrEmpty(utilisateur.TableauDeBordJson) ?
                         new List<string>() : JsonConvert.DeserializeObject<IEnumerable<string>>(utilisateur.TableauDeBordJson);
-            TableauDeBords = sites.ToList();
+            TableauDeBords = tableauxDeBord.ToList();
         }
 
         public string Id { get; set; }

@@ -7,7 +7,7 @@ namespace Dravotra.CreSus.Core.Models.Helpers;
 
 /// <summary>
 ///     Les droits sont à croisés avec les rôles
-///     Note : au départs nous avions pensé à un système de rôle et de droits mais le portail utilisateur paux DonneeSupprimé que des rôles
+///     Note : au départs nous avions pensé à un système de rôle et de droits mais le portail utilisateur ne peut donner que des rôles
 ///     Note 2 : nous allons utilisé des droits pour que ce soit beaucoup plus facil de faire les controle ensuite sur les boutons, la navbar, les href etc, sans passer par les rôles
 /// </summary>
 public static class DroitsHelper

@@ -20,11 +20,11 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.ArchivageDocuments
         {
             if (OrderedBy == null)
             {
-                return comptePartenaireFacture => comptePartenaireFacture.Id;
+                return e => e.Id;
             }
             return OrderField switch
             {
-                _ => comptePartenaireFacture => comptePartenaireFacture.Id,
+                _ => e => e.Id,
             };
         }
 
@@ -45,13 +45,13 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.ArchivageDocuments
 
         private Expression<Func<ArchivageDocument, bool>> GetFiltersCriteria()
         {
-            var criteriaStatuts = new List<Expression<Func<ArchivageDocument, bool>>>();
-            criteriaStatuts.Add(e => e.EtablissementId == IdFounisseur);
-            if (!criteriaStatuts.Any())
+            var criterias = new List<Expression<Func<ArchivageDocument, bool>>>();
+            criterias.Add(e => e.EtablissementId == IdFounisseur);
+            if (!criterias.Any())
             {
-                return comptePartenaireFacture => true;
+                return e => true;
             }
-            return LinQUtils.CombineWithAnd(criteriaStatuts.ToArray());
+            return LinQUtils.CombineWithAnd(criterias.ToArray());
         }
     }
 }
