@@ -9,13 +9,11 @@ public static class RoleHelper
 {
     public static string GetIdentifiantName<T>() where T : AbstractDravotraRole, new()
     {
-        T myT = new T();
-        return myT.IdentityName;
+        return new T().IdentityName;
     }
 
     public static string GetDisplayName<T>() where T : AbstractDravotraRole, new()
     {
-        T myT = new T();
-        return myT.DisplayName;
+        return new T().DisplayName;
     }
 }

@@ -30,13 +30,13 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
     public bool FilterSeuil { get; set; } = true;
     public bool FilterTableauDeBord { get; set; } = true;
 
-    public System.Linq.Expressions.Expression<Func<AbstractWorkflow, object>> GetOrderByExpression()
+    public Expression<Func<AbstractWorkflow, object>> GetOrderByExpression()
     {
         return OrderedBy == null
             ? c => c.Numero
             : (OrderField switch
             {
-                "Numero" => (System.Linq.Expressions.Expression<Func<AbstractWorkflow, object>>)(c => c.Numero),
+                "Numero" => c => c.Numero,
                 "TypeDemande" => c => c.Type,
                 "Type" => c => c.Fournisseur.SousFamille.Famille.TypeFournisseur.Nom,
                 "Famille" => c => c.Fournisseur.SousFamille.Famille.Nom,
@@ -72,9 +72,9 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
         return specification;
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GenerateCriteria()
+    private Expression<Func<AbstractWorkflow, bool>> GenerateCriteria()
     {
-        List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> allCriterias = GetGeneralCriterias();
+        List<Expression<Func<AbstractWorkflow, bool>>> allCriterias = GetGeneralCriterias();
         allCriterias.Add(GetFiltersCriteria());
 
         switch (Affichage)
@@ -97,7 +97,7 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
 
         if (FilterSeuil)
         {
-            List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> seuilCriterias = [w => w.Montant == null || w.Montant <= 0];
+            List<Expression<Func<AbstractWorkflow, bool>>> seuilCriterias = [w => w.Montant == null || w.Montant <= 0];
             foreach (UserAgenceLink ual in User?.UserAgenceLinks ?? new List<UserAgenceLink>())
             {
                 seuilCriterias.Add(w => ual.IdAgence == w.Agence && w.Montant <= ual.Seuil);
@@ -114,7 +114,7 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
         return LinQUtils.CombineWithAnd(allCriterias.ToArray());
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GetMonWorkflowCriteria()
+    private Expression<Func<AbstractWorkflow, bool>> GetMonWorkflowCriteria()
     {
         IEnumerable<EWorkflowValidation> validationsMonWorkflow = WorkflowHelper.GetEtapesMonWorkflow(UserRoles);
 
@@ -122,7 +122,7 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
             w.Etapes.FirstOrDefault(e => e.Order == w.Etapes.Where(e => e.Statut == EStatutWorkflow.AValider).Min(e => e.Order)).ValideurLinks.Any(v => v.IdValideur == User.Id);
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GetNMoinsUnCriteria()
+    private Expression<Func<AbstractWorkflow, bool>> GetNMoinsUnCriteria()
     {
         IEnumerable<EWorkflowValidation> validationsNMoinsUn = WorkflowHelper.GetEtapesNMoinsUn(UserRoles);
 
@@ -130,7 +130,7 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
             !w.Etapes.FirstOrDefault(e => e.Order == w.Etapes.Where(e => e.Statut == EStatutWorkflow.AValider).Min(e => e.Order)).ValideurLinks.Any(v => v.IdValideur == User.Id);
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GetHistoriqueCriteria()
+    private Expression<Func<AbstractWorkflow, bool>> GetHistoriqueCriteria()
     {
         IEnumerable<EWorkflowValidation> validationsHistorique = WorkflowHelper.GetEtapesHistorique(UserRoles);
         IEnumerable<EWorkflowValidation> userHistorique = WorkflowHelper.GetEtapes(UserRoles);
@@ -139,19 +139,19 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
             ((w.Statut == EStatutWorkflow.Validee || w.Statut == EStatutWorkflow.Refusee) && w.Etapes.Select(e => e.Validation).Any(v => userHistorique.Contains(v)));
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GetMesDemandesCriteria()
+    private Expression<Func<AbstractWorkflow, bool>> GetMesDemandesCriteria()
     {
         return w => w.CreateurId == User.Id;
     }
 
-    private List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> GetGeneralCriterias()
+    private List<Expression<Func<AbstractWorkflow, bool>>> GetGeneralCriterias()
     {
         return [w => w.Deleted != true && w.Enabled == true, w => w.Agence == null || UserAgences.Contains(w.Agence)];
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GetFiltersCriteria()
+    private Expression<Func<AbstractWorkflow, bool>> GetFiltersCriteria()
     {
-        List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> criterias = new();
+        List<Expression<Func<AbstractWorkflow, bool>>> criterias = new();
 
         criterias.AddRange(GetFamillesExpression());
 
@@ -200,56 +200,56 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
         return criterias.Count == 0 ? w => true : LinQUtils.CombineWithAnd(criterias.ToArray());
     }
 
-    private List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> GetFamillesExpression()
+    private List<Expression<Func<AbstractWorkflow, bool>>> GetFamillesExpression()
     {
-        List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> expressions = new List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>>();
-        System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> selectedTypeFournisseurExpression = GetPrincipaleTypeFournisseurSelectedExpression();
-        if (selectedTypeFournisseurExpression != null)
+        List<Expression<Func<AbstractWorkflow, bool>>> expressions = new List<Expression<Func<AbstractWorkflow, bool>>>();
+        Expression<Func<AbstractWorkflow, bool>> expression = GetPrincipaleTypeFournisseurSelectedExpression();
+        if (expression != null)
         {
-            expressions.Add(selectedTypeFournisseurExpression);
+            expressions.Add(expression);
         }
 
-        selectedTypeFournisseurExpression = GetPrincipaleFamillesSelectedExpression();
-        if (selectedTypeFournisseurExpression != null)
+        expression = GetPrincipaleFamillesSelectedExpression();
+        if (expression != null)
         {
-            expressions.Add(selectedTypeFournisseurExpression);
+            expressions.Add(expression);
         }
 
-        selectedTypeFournisseurExpression = GetPrincipaleSousFamillesSelectedExpression();
-        if (selectedTypeFournisseurExpression != null)
+        expression = GetPrincipaleSousFamillesSelectedExpression();
+        if (expression != null)
         {
-            expressions.Add(selectedTypeFournisseurExpression);
+            expressions.Add(expression);
         }
 
-        selectedTypeFournisseurExpression = GetSecondaireTypeFournisseurSelectedExpression();
-        if (selectedTypeFournisseurExpression != null)
+        expression = GetSecondaireTypeFournisseurSelectedExpression();
+        if (expression != null)
         {
-            expressions.Add(selectedTypeFournisseurExpression);
+            expressions.Add(expression);
         }
 
-        selectedTypeFournisseurExpression = GetSecondaireFamillesSelectedExpression();
-        if (selectedTypeFournisseurExpression != null)
+        expression = GetSecondaireFamillesSelectedExpression();
+        if (expression != null)
         {
-            expressions.Add(selectedTypeFournisseurExpression);
+            expressions.Add(expression);
         }
 
-        selectedTypeFournisseurExpression = GetSecondaireSousFamillesSelectedExpression();
-        if (selectedTypeFournisseurExpression != null)
+        expression = GetSecondaireSousFamillesSelectedExpression();
+        if (expression != null)
         {
-            expressions.Add(selectedTypeFournisseurExpression);
+            expressions.Add(expression);
         }
 
         return expressions;
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GetPrincipaleSousFamillesSelectedExpression()
+    private Expression<Func<AbstractWorkflow, bool>> GetPrincipaleSousFamillesSelectedExpression()
     {
         if (UserFilter.SousFamillePrincipales is null || !UserFilter.SousFamillePrincipales.Any())
         {
             return null;
         }
 
-        List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> expressions = new();
+        List<Expression<Func<AbstractWorkflow, bool>>> expressions = new();
         foreach (string sousFamille in UserFilter.SousFamillePrincipales)
         {
             expressions.Add(e => e.Fournisseur.SousFamilleId == sousFamille);
@@ -258,14 +258,14 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
         return LinQUtils.CombineWithOr(expressions.ToArray());
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GetPrincipaleFamillesSelectedExpression()
+    private Expression<Func<AbstractWorkflow, bool>> GetPrincipaleFamillesSelectedExpression()
     {
         if (UserFilter.FamillePrincipales is null || !UserFilter.FamillePrincipales.Any())
         {
             return null;
         }
 
-        List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> expressions = new();
+        List<Expression<Func<AbstractWorkflow, bool>>> expressions = new();
         foreach (string famille in UserFilter.FamillePrincipales)
         {
             expressions.Add(e => e.Fournisseur.SousFamille != null && e.Fournisseur.SousFamille.FamilleId == famille);
@@ -274,14 +274,14 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
         return LinQUtils.CombineWithOr(expressions.ToArray());
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GetPrincipaleTypeFournisseurSelectedExpression()
+    private Expression<Func<AbstractWorkflow, bool>> GetPrincipaleTypeFournisseurSelectedExpression()
     {
         if (UserFilter.TypeFournisseurPrincipales is null || !UserFilter.TypeFournisseurPrincipales.Any())
         {
             return null;
         }
 
-        List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> expressions = new();
+        List<Expression<Func<AbstractWorkflow, bool>>> expressions = new();
         foreach (string fournisseur in UserFilter.TypeFournisseurPrincipales)
         {
             expressions.Add(e => e.Fournisseur.SousFamille.Famille.IdTypeFournisseur == fournisseur);
@@ -290,14 +290,14 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
         return LinQUtils.CombineWithOr(expressions.ToArray());
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GetSecondaireSousFamillesSelectedExpression()
+    private Expression<Func<AbstractWorkflow, bool>> GetSecondaireSousFamillesSelectedExpression()
     {
         if (UserFilter.SousFamilleSecondaires is null || !UserFilter.SousFamilleSecondaires.Any())
         {
             return null;
         }
 
-        List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> expressions = new();
+        List<Expression<Func<AbstractWorkflow, bool>>> expressions = new();
         foreach (string sousFamille in UserFilter.SousFamilleSecondaires)
         {
             expressions.Add(e => e.Fournisseur.ActiviteSecondaires.Any(a => a.SousFamilleId == sousFamille));
@@ -306,14 +306,14 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
         return LinQUtils.CombineWithOr(expressions.ToArray());
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GetSecondaireFamillesSelectedExpression()
+    private Expression<Func<AbstractWorkflow, bool>> GetSecondaireFamillesSelectedExpression()
     {
         if (UserFilter.FamilleSecondaires is null || !UserFilter.FamilleSecondaires.Any())
         {
             return null;
         }
 
-        List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> expressions = new();
+        List<Expression<Func<AbstractWorkflow, bool>>> expressions = new();
         foreach (string famille in UserFilter.FamilleSecondaires)
         {
             expressions.Add(e => e.Fournisseur.ActiviteSecondaires.Any(a => a.SousFamille.FamilleId == famille));
@@ -322,14 +322,14 @@ public class WorkflowFilterData : ADataGridFilterData, IActiviteFilterData, IFil
         return LinQUtils.CombineWithOr(expressions.ToArray());
     }
 
-    private System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>> GetSecondaireTypeFournisseurSelectedExpression()
+    private Expression<Func<AbstractWorkflow, bool>> GetSecondaireTypeFournisseurSelectedExpression()
     {
         if (UserFilter.TypeFournisseurSecondaires is null || !UserFilter.TypeFournisseurSecondaires.Any())
         {
             return null;
         }
 
-        List<System.Linq.Expressions.Expression<Func<AbstractWorkflow, bool>>> expressions = new();
+        List<Expression<Func<AbstractWorkflow, bool>>> expressions = new();
         foreach (string fournisseur in UserFilter.TypeFournisseurSecondaires)
         {
             expressions.Add(e => e.Fournisseur.ActiviteSecondaires.Any(a => a.SousFamille.Famille.IdTypeFournisseur == fournisseur));
