@@ -95,7 +95,7 @@ public class AlerteViewModel
 
     private void SetDestinataireFromConditionWorkflow(ConditionWorkflow condition)
     {
-        string v = "";
+        string destinataire = "";
         switch (condition.Condition)
         {
             case EConditionWorkflow.CreationFournisseurAValiderN1:
@@ -103,7 +103,7 @@ public class AlerteViewModel
             case EConditionWorkflow.DocumentFournisseurAValiderN1:
             case EConditionWorkflow.CreationContratSousTraitanceAValiderN1:
             case EConditionWorkflow.CreationContratSousTraitanceAValiderN2:
-                v = "Valideurs";
+                destinataire = "Valideurs";
                 break;
             case EConditionWorkflow.CreationFournisseurValideN1:
             case EConditionWorkflow.CreationFournisseurValideN2:
@@ -113,17 +113,17 @@ public class AlerteViewModel
             case EConditionWorkflow.CreationContratSousTraitanceValideN1:
             case EConditionWorkflow.CreationContratSousTraitanceValideN2:
             case EConditionWorkflow.CreationContratSousTraitanceRefuse:
-                v = "Demandeurs";
+                destinataire = "Demandeurs";
                 break;
             default:
-                v = "";
+                destinataire = "";
                 break;
         }
 
         if (Destinataires != null && !string.IsNullOrEmpty(Destinataires)) { Destinataires += ", "; };
         if (!string.IsNullOrEmpty(DestinatairesToolTip)) { DestinatairesToolTip += "\r\n"; };
-        Destinataires += v;
-        DestinatairesToolTip += v;
+        Destinataires += destinataire;
+        DestinatairesToolTip += destinataire;
     }
 
     private void SetFournisseurs(Entities.Alerte alerte)

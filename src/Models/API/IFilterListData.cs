@@ -14,9 +14,9 @@ namespace Dravotra.CreSus.Core.Models.Models.Api
 
         public static IFilterListData MakeGenericFilterData(object o)
         {
-            Type genricType = o.GetType();
+            Type genericType = o.GetType();
             return typeof(IFilterListData).GetMethod(nameof(MakeGenericFilterDataGeneric), BindingFlags.Public | BindingFlags.Static)
-                .MakeGenericMethod(genricType)
+                .MakeGenericMethod(genericType)
                 .Invoke(null, new[] { o }) as IFilterListData;
         }
 

@@ -118,12 +118,12 @@ namespace Dravotra.CreSus.Core.Models.Models.Dto.Fournisseurs
             List<TypeDocument> liste = new();
             liste.AddRange(e.SousFamille.Famille.TypeFournisseur.TypeDocumentTypeFournisseurLinks.Select(link => link.TypeDocument));
             liste.AddRange(e.SousFamille.Famille.TypeDocumentFamilleLinks.Select(link => link.TypeDocument));
-            IEnumerable<TypeDocument> enumerable = new HashSet<TypeDocument>(liste);
-            enumerable = enumerable.DistinctBy(t => t.Id);
+            IEnumerable<TypeDocument> typesDocument = new HashSet<TypeDocument>(liste);
+            typesDocument = typesDocument.DistinctBy(t => t.Id);
             // On génère une entée par typeDocument
-            if (enumerable.Any())
+            if (typesDocument.Any())
             {
-                foreach (TypeDocument typeDocument in enumerable)
+                foreach (TypeDocument typeDocument in typesDocument)
                 {
                     result.Add(new ExportExcelFournisseurFormModel(typeDocument, e));
                 }

@@ -8,9 +8,9 @@ public class PenaliteRetardFilterListData : FilterListData<string>
     {
     }
 
-    public PenaliteRetardFilterListData(PenaliteDeRetard perPenaliteDeRetard)
+    public PenaliteRetardFilterListData(PenaliteDeRetard penaliteDeRetard)
     {
-        Value = perPenaliteDeRetard.Id;
-        DisplayName = perPenaliteDeRetard.Nom;
+        Value = penaliteDeRetard.Id;
+        DisplayName = penaliteDeRetard.Nom;
     }
 }

@@ -51,7 +51,7 @@ public class ContratSousTraitanceViewModel
         DocumentContratId = contratSousTraitance.IdContrat;
         Demandeur = contratSousTraitance.Createur?.DisplayName;
         DemandeurId = contratSousTraitance.CreateurId;
-        Montant = contratSousTraitance.Postes.Sum(c => c.Total ?? 0); ;
+        Montant = contratSousTraitance.Postes.Sum(c => c.Total ?? 0);
         RaisonSociale = contratSousTraitance.Etablissement.DisplayName;
         Siret = contratSousTraitance.Etablissement.Siret;
         Operis = contratSousTraitance.Etablissement.NumOperis;
@@ -84,9 +84,9 @@ public class ContratSousTraitanceViewModel
         var etablissementIsFermer = contratSousTraitance.Etablissement.Statut != EStatutEtablissement.Ouvert;
         var isArchive = Statut == EStatutContratSousTraitance.Archive;
         var soldeManuel = contratSousTraitance.Commande?.SoldeManuel ?? true;
-        var numeroCommander = string.IsNullOrEmpty(DocumentContratId);
+        var sansDocumentContrat = string.IsNullOrEmpty(DocumentContratId);
 
-        if (numeroCommander || etablissementIsFermer || isValide || isArchive || soldeManuel)
+        if (sansDocumentContrat || etablissementIsFermer || isValide || isArchive || soldeManuel)
         {
             CanCreatePVR = false;
             return;
