@@ -68,7 +68,7 @@ namespace Dravotra.CreSus.Core.Models.Models.Entities
         /// </summary>
         [ParameterRequired]
         [ParameterEdit(EParameterType.File, "Questionnaire", "Name", "ModeleEvaluation", EParameterDisplayType.Table)]
-        [BlazorParameter.Commons.Attributes.ParameterDocType(".xlsx")]
+        [ParameterDocType(".xlsx")]
         public string IdDocModeleEvaluation { get; set; }
 
         /// <summary>

@@ -167,7 +167,7 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.Alertes {
 		private bool? controlStatutFournisseurDifferent() {
 			if(TypeCondition != typeof(ConditionChangementStatutFournisseur).FullName)
 				return true;
-			if((Condition.AncienStatutEtablissement != (int)(-1)) && (Condition.NouveauStatutEtablissement != (int)(-1)) &&
+			if((Condition.AncienStatutEtablissement != -1) && (Condition.NouveauStatutEtablissement != -1) &&
 				Condition.AncienStatutEtablissement == Condition.NouveauStatutEtablissement)
 				return null;
 			return true;
@@ -176,7 +176,7 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.Alertes {
 		private bool? controlStatutCSTDifferent() {
 			if(TypeCondition != typeof(ConditionChangementStatutContratSousTraitance).FullName)
 				return true;
-			if((Condition.AncienStatutContratSousTraitance != (int)(-1)) && (Condition.NouveauStatutContratSousTraitance != (int)(-1)) &&
+			if((Condition.AncienStatutContratSousTraitance != -1) && (Condition.NouveauStatutContratSousTraitance != -1) &&
 				Condition.AncienStatutContratSousTraitance == Condition.NouveauStatutContratSousTraitance)
 				return null;
 			return true;
@@ -221,8 +221,8 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.Alertes {
 				Regex regex = new Regex("^((([\\w\\.\\-]+)@([\\w\\-]+)((\\.(\\w){2,})+); *)*)(([\\w\\.\\-]+)@([\\w\\-]+)((\\.(\\w){2,})+))$");
 				string mail = OtherMail;
 				mail = mail.Replace("\r", "").Replace("\n", "");
-				var test = regex.Match(mail);
-				if(!test.Success) {
+				var match = regex.Match(mail);
+				if(!match.Success) {
 					return null;
 				}
 			}
@@ -262,14 +262,14 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.Alertes {
 
 			if(a.Condition is ConditionChangementStatutFournisseur) {
 				ConditionChangementStatutFournisseur c = (ConditionChangementStatutFournisseur)a.Condition;
-				Condition.NouveauStatutEtablissement = (int)(c.NouveauStatut != null ? (EStatutEtablissement)c.NouveauStatut : (EStatutEtablissement)(-1));
-				Condition.AncienStatutEtablissement = (int)(c.AncientStatut != null ? (EStatutEtablissement)c.AncientStatut : (EStatutEtablissement)(-1));
+				Condition.NouveauStatutEtablissement = (int?)c.NouveauStatut ?? -1;
+				Condition.AncienStatutEtablissement = (int?)c.AncientStatut ?? -1;
 				TypeCondition = typeof(ConditionChangementStatutFournisseur).FullName;
 			}
 			if(a.Condition is ConditionChangementStatutContratSousTraitance) {
 				ConditionChangementStatutContratSousTraitance c = (ConditionChangementStatutContratSousTraitance)a.Condition;
-				Condition.NouveauStatutContratSousTraitance = (int)(c.NouveauStatut != null ? (EStatutContratSousTraitance)c.NouveauStatut : (EStatutContratSousTraitance)(-1));
-				Condition.AncienStatutContratSousTraitance = (int)(c.AncientStatut != null ? (EStatutContratSousTraitance)c.AncientStatut : (EStatutContratSousTraitance)(-1));
+				Condition.NouveauStatutContratSousTraitance = (int?)c.NouveauStatut ?? -1;
+				Condition.AncienStatutContratSousTraitance = (int?)c.AncientStatut ?? -1;
 				TypeCondition = typeof(ConditionChangementStatutContratSousTraitance).FullName;
 			} else if(a.Condition is ConditionValiditeDocumentEtablissement) {
 				ConditionValiditeDocumentEtablissement c = (ConditionValiditeDocumentEtablissement)a.Condition;
@@ -323,22 +323,22 @@ namespace Dravotra.CreSus.Core.Models.Models.Api.Alertes {
 		/// <summary>
 		/// ConditionChangementStatutFournisseur Ancien statut de l'établissement
 		/// </summary>
-		public int AncienStatutEtablissement { get; set; } = (int)(-1);
+		public int AncienStatutEtablissement { get; set; } = -1;
 
 		/// <summary>
 		/// ConditionChangementStatutFournisseur Nouveau statut de l'établissement
 		/// </summary>
-		public int NouveauStatutEtablissement { get; set; } = (int)(-1);
+		public int NouveauStatutEtablissement { get; set; } = -1;
 
 		/// <summary>
 		/// ConditionChangementStatutContratSousTraitance Ancien statut du contrat de sou traitance
 		/// </summary>
-		public int AncienStatutContratSousTraitance { get; set; } = (int)(-1);
+		public int AncienStatutContratSousTraitance { get; set; } = -1;
 
 		/// <summary>
 		/// ConditionChangementStatutContratSousTraitance Nouveau statut du contrat de sou traitance
 		/// </summary>
-		public int NouveauStatutContratSousTraitance { get; set; } = (int)(-1);
+		public int NouveauStatutContratSousTraitance { get; set; } = -1;
 
 		/// <summary>
 		/// ConditionValiditeDocumentEtablissement Bool pour active la notif si il dépasse la date de validité du document

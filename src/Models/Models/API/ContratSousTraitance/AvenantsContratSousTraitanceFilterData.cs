@@ -19,7 +19,7 @@ public class AvenantsContratSousTraitanceFilterData : ADataGridFilterData, ICont
 	{
 		Specification<Entities.ContratSousTraitance> specification = new Specification<Entities.ContratSousTraitance>
 		{
-			Criteria = (Entities.ContratSousTraitance cst) => cst.IdGroupAvenant == IdGroupAvenant && cst.Statut == EStatutContratSousTraitance.Archive
+			Criteria = cst => cst.IdGroupAvenant == IdGroupAvenant && cst.Statut == EStatutContratSousTraitance.Archive
 		};
 		specification.OrderBy(GetOrderByExpression(), IsOrderByDescending);
 		specification.AsSplitQuery = true;
@@ -30,23 +30,23 @@ public class AvenantsContratSousTraitanceFilterData : ADataGridFilterData, ICont
 	{
 		if (OrderedBy == null)
 		{
-			return (Entities.ContratSousTraitance e) => e.Id;
+			return e => e.Id;
 		}
 		return OrderField switch
 		{
-			"Numero" => (Entities.ContratSousTraitance e) => e.Numero,
-			"NumAvenant" => (Entities.ContratSousTraitance e) => e.NumeroAvenant,
-			"Demandeur" => (Entities.ContratSousTraitance e) => e.Createur.Nom + e.Createur.Prenom,
-			"Montant" => (Entities.ContratSousTraitance e) => e.Postes.Sum((Poste p) => (p.PrixUnitaire ?? 0.0) * (p.Quantite ?? 0.0)),
-			"RaisonSociale" => (Entities.ContratSousTraitance e) => e.Etablissement.Nom,
-			"Siret" => (Entities.ContratSousTraitance e) => e.Etablissement.Siren + e.Etablissement.Nic,
-			"Operis" => (Entities.ContratSousTraitance e) => e.Etablissement.NumOperis,
-			"Commande" => (Entities.ContratSousTraitance e) => e.NumeroDeCommande,
-			"Statut" => (Entities.ContratSousTraitance e) => e.Statut,
-			"CodeSite" => (Entities.ContratSousTraitance e) => e.CodeSite,
-			"NumAffaire" => (Entities.ContratSousTraitance e) => e.NumAffaire,
-			"DateGeneration" => (Entities.ContratSousTraitance e) => e.Contrat.Creation,
-			_ => (Entities.ContratSousTraitance e) => e.Id,
+			"Numero" => e => e.Numero,
+			"NumAvenant" => e => e.NumeroAvenant,
+			"Demandeur" => e => e.Createur.Nom + e.Createur.Prenom,
+			"Montant" => e => e.Postes.Sum(p => (p.PrixUnitaire ?? 0) * (p.Quantite ?? 0)),
+			"RaisonSociale" => e => e.Etablissement.Nom,
+			"Siret" => e => e.Etablissement.Siren + e.Etablissement.Nic,
+			"Operis" => e => e.Etablissement.NumOperis,
+			"Commande" => e => e.NumeroDeCommande,
+			"Statut" => e => e.Statut,
+			"CodeSite" => e => e.CodeSite,
+			"NumAffaire" => e => e.NumAffaire,
+			"DateGeneration" => e => e.Contrat.Creation,
+			_ => e => e.Id,
 		};
 	}
 }

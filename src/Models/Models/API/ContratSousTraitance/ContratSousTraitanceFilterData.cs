@@ -15,7 +15,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 
 	public IEnumerable<string> AgenceIds { get; set; } = Array.Empty<string>();
 
-	public IEnumerable<EStatutContratSousTraitance> Statuts { get; set; } = new EStatutContratSousTraitance[4]
+	public IEnumerable<EStatutContratSousTraitance> Statuts { get; set; } = new EStatutContratSousTraitance[]
 	{
 		EStatutContratSousTraitance.Broullion,
 		EStatutContratSousTraitance.Valide,
@@ -70,23 +70,23 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 	{
 		if (OrderedBy == null)
 		{
-			return (Entities.ContratSousTraitance e) => e.Id;
+			return e => e.Id;
 		}
 		return OrderField switch
 		{
-			"Numero" => (Entities.ContratSousTraitance e) => e.Numero,
-			"NumAvenant" => (Entities.ContratSousTraitance e) => e.NumeroAvenant,
-			"Demandeur" => (Entities.ContratSousTraitance e) => e.Createur.Nom + e.Createur.Prenom,
-			"Montant" => (Entities.ContratSousTraitance e) => e.Postes.Sum((Poste p) => (p.PrixUnitaire ?? 0.0) * (p.Quantite ?? 0.0)),
-			"RaisonSociale" => (Entities.ContratSousTraitance e) => e.Etablissement.Nom,
-			"Siret" => (Entities.ContratSousTraitance e) => e.Etablissement.Siren + e.Etablissement.Nic,
-			"Operis" => (Entities.ContratSousTraitance e) => e.Etablissement.NumOperis,
-			"Commande" => (Entities.ContratSousTraitance e) => e.NumeroDeCommande,
-			"Statut" => (Entities.ContratSousTraitance e) => e.Statut,
-			"CodeSite" => (Entities.ContratSousTraitance e) => e.CodeSite,
-			"NumAffaire" => (Entities.ContratSousTraitance e) => e.NumAffaire,
-			"DateGeneration" => (Entities.ContratSousTraitance e) => e.Contrat.Creation,
-			_ => (Entities.ContratSousTraitance e) => e.Id,
+			"Numero" => e => e.Numero,
+			"NumAvenant" => e => e.NumeroAvenant,
+			"Demandeur" => e => e.Createur.Nom + e.Createur.Prenom,
+			"Montant" => e => e.Postes.Sum(p => (p.PrixUnitaire ?? 0) * (p.Quantite ?? 0)),
+			"RaisonSociale" => e => e.Etablissement.Nom,
+			"Siret" => e => e.Etablissement.Siren + e.Etablissement.Nic,
+			"Operis" => e => e.Etablissement.NumOperis,
+			"Commande" => e => e.NumeroDeCommande,
+			"Statut" => e => e.Statut,
+			"CodeSite" => e => e.CodeSite,
+			"NumAffaire" => e => e.NumAffaire,
+			"DateGeneration" => e => e.Contrat.Creation,
+			_ => e => e.Id,
 		};
 	}
 
@@ -94,7 +94,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 	{
 		List<Expression<Func<Entities.ContratSousTraitance, bool>>> list = new List<Expression<Func<Entities.ContratSousTraitance, bool>>>
 		{
-			(Entities.ContratSousTraitance e) => !e.Deleted && e.Enabled && e.Statut != EStatutContratSousTraitance.Archive
+			e => !e.Deleted && e.Enabled && e.Statut != EStatutContratSousTraitance.Archive
 		};
 		Expression<Func<Entities.ContratSousTraitance, bool>> multicritereExpression = GetMulticritereExpression();
 		if (multicritereExpression != null)
@@ -173,7 +173,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		}
 		if (!list.Any())
 		{
-			return (Entities.ContratSousTraitance e) => true;
+			return e => true;
 		}
 		return list.ToArray().CombineWithAnd();
 	}
@@ -185,7 +185,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 			return null;
 		}
 		string trimedMulticritere = Multicritere.ToLower().Trim();
-		return (Entities.ContratSousTraitance e) => ("CST-" + e.NumeroBuAdresseDeFacturation + "-" + e.Numero).ToLower().Trim().Contains(trimedMulticritere) || e.Etablissement.Nom.ToLower().Trim().Contains(trimedMulticritere) || e.NumeroDeCommande.ToLower().Trim()
+		return e => ("CST-" + e.NumeroBuAdresseDeFacturation + "-" + e.Numero).ToLower().Trim().Contains(trimedMulticritere) || e.Etablissement.Nom.ToLower().Trim().Contains(trimedMulticritere) || e.NumeroDeCommande.ToLower().Trim()
 			.Contains(trimedMulticritere) || e.CodeSite.ToLower().Trim().Contains(trimedMulticritere) || e.Createur.Nom.ToLower().Trim().Contains(trimedMulticritere) || e.Createur.Prenom.ToLower().Trim().Contains(trimedMulticritere) || e.NumAffaire.ToLower().Trim().Contains(trimedMulticritere);
 	}
 
@@ -196,8 +196,8 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 			return null;
 		}
 		DateTime dateMin = DateGeneration.Value.Date;
-		DateTime dateMax = DateGeneration.Value.Date.AddDays(1.0);
-		return (Entities.ContratSousTraitance e) => e.Contrat.Creation > dateMin && e.Contrat.Creation < dateMax;
+		DateTime dateMax = DateGeneration.Value.Date.AddDays(1);
+		return e => e.Contrat.Creation > dateMin && e.Contrat.Creation < dateMax;
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetDemandeursExpression()
@@ -206,7 +206,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance c) => Demandeurs.Contains(c.CreateurId);
+		return c => Demandeurs.Contains(c.CreateurId);
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetServicesExpression()
@@ -215,7 +215,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance c) => IdTdbServices.Contains(c.IdTableauDeBord);
+		return c => IdTdbServices.Contains(c.IdTableauDeBord);
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetTdbsExpression()
@@ -224,7 +224,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance c) => Tdbs.Contains(c.IdTableauDeBord);
+		return c => Tdbs.Contains(c.IdTableauDeBord);
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetAgencesExpression()
@@ -233,7 +233,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance c) => Agences.Contains(c.AgenceEntite);
+		return c => Agences.Contains(c.AgenceEntite);
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetReceptionsExpression()
@@ -245,7 +245,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		List<Expression<Func<Entities.ContratSousTraitance, bool>>> list = new List<Expression<Func<Entities.ContratSousTraitance, bool>>>();
 		foreach (EStatutReceptionCST type in Receptions)
 		{
-			list.Add((Entities.ContratSousTraitance e) => e.StatutReception == type);
+			list.Add(e => e.StatutReception == type);
 		}
 		return list.ToArray().CombineWithOr();
 	}
@@ -256,7 +256,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance c) => c.Etablissement.Nom.ToLower().Contains(RaisonSociale.ToLower().Trim());
+		return c => c.Etablissement.Nom.ToLower().Contains(RaisonSociale.ToLower().Trim());
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetCodeSiteNomSiteExpression()
@@ -265,7 +265,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance c) => c.CodeSite.ToLower().Contains(CodeSiteNomSite.ToLower().Trim());
+		return c => c.CodeSite.ToLower().Contains(CodeSiteNomSite.ToLower().Trim());
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetNumeroAffaireExpression()
@@ -274,7 +274,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance c) => c.NumAffaire.ToLower().Trim().Contains(NumeroAffaire.ToLower().Trim());
+		return c => c.NumAffaire.ToLower().Trim().Contains(NumeroAffaire.ToLower().Trim());
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetNumeroDeCommandeExpression()
@@ -283,7 +283,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance c) => c.NumeroDeCommande == NumeroDeCommande;
+		return c => c.NumeroDeCommande == NumeroDeCommande;
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetMesDemandesExpression()
@@ -292,7 +292,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance e) => e.Createur.Identifiant == Identifiant;
+		return e => e.Createur.Identifiant == Identifiant;
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetShowDPast20Expression()
@@ -301,7 +301,7 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance e) => e.Commande == null || e.Commande.DateReceptionTotal == null || e.Commande.DateReceptionTotal > DateTime.UtcNow.AddDays(-20.0);
+		return e => e.Commande == null || e.Commande.DateReceptionTotal == null || e.Commande.DateReceptionTotal > DateTime.UtcNow.AddDays(-20);
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetStatusExpression()
@@ -310,18 +310,18 @@ public class ContratSousTraitanceFilterData : ADataGridFilterData, IFilterData, 
 		{
 			return null;
 		}
-		return (Entities.ContratSousTraitance e) => Statuts.Contains(e.Statut);
+		return e => Statuts.Contains(e.Statut);
 	}
 
 	private Expression<Func<Entities.ContratSousTraitance, bool>> GetFilterAgenceExpression()
 	{
-		return (Entities.ContratSousTraitance e) => AgenceIds.Contains(e.AgenceEntite) || e.Createur.Identifiant == Identifiant;
+		return e => AgenceIds.Contains(e.AgenceEntite) || e.Createur.Identifiant == Identifiant;
 	}
 
 	public void ReinitFilters()
 	{
 		Multicritere = null;
-		Statuts = new EStatutContratSousTraitance[4]
+		Statuts = new EStatutContratSousTraitance[]
 		{
 			EStatutContratSousTraitance.Broullion,
 			EStatutContratSousTraitance.Valide,
